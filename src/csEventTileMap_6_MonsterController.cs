@@ -1,0 +1,109 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns the floor-6 chaser for rooms that share the danger flag; one monster at most per object.
+/// </summary>
+public class csEventTileMap_6_MonsterController : MonoBehaviour {
+
+    public GameObject mPlayObject;
+    public csPlayGameController mPlayController;
+    public csGameInfoController mInfoController;
+    public GameObject mMonster;
+
+    // Use this for initialization
+    void Start()
+    {
+        mPlayObject = GameObject.Find("PlayGameController");
+        mPlayController = mPlayObject.GetComponent<csPlayGameController>();
+        mInfoController = mPlayObject.GetComponent<csGameInfoController>();
+    }
+	
+    /// <summary>
+    /// Normal-speed monster starting on the heroine's start tile, so it appears where she entered.
+    /// </summary>
+    public void TryCreateMonster()
+    {
+        if (mMonster != null)
+        {
+            return;
+        }
+
+        //몬스터를 생성한다.
+
+        GameObject root = GameObject.Find("PlayGameController");
+        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = csPlayGameController.mPlayerObject;
+
+
+        //몬스터를 생성한다.
+        mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
+
+        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+
+        csCharacterController charStartTileObj = playerObject.GetComponent<csCharacterController>();
+
+        //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
+        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
+        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+
+        GameObject startTile = charStartTileObj.mPlayerStartTile;
+        mvm.mStartPosition = startTile;
+
+        mMonster.transform.position = mvm.mStartPosition.transform.position;
+
+        //채섞을 몬스터에 넘겨 준다.
+        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
+        dmd.mPlayerObject = playerObject;
+    }
+
+    /// <summary>
+    /// Same spawn as TryCreateMonster, but 1.8 times faster with the pathing offset set to 4.
+    /// </summary>
+    public void TryCreateMonsterSpeedUp()
+    {
+
+        if (mMonster != null)
+        {
+            return;
+        }
+
+        //몬스터를 생성한다.
+
+        GameObject root = GameObject.Find("PlayGameController");
+        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = csPlayGameController.mPlayerObject;
+
+
+        //몬스터를 생성한다.
+        mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
+
+        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+
+        csCharacterController charStartTileObj = playerObject.GetComponent<csCharacterController>();
+
+        //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
+        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
+        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+
+        GameObject startTile = charStartTileObj.mPlayerStartTile;
+        mvm.mStartPosition = startTile;
+
+        mMonster.transform.position = mvm.mStartPosition.transform.position;
+
+        //채섞을 몬스터에 넘겨 준다.
+        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
+        dmd.mPlayerObject = playerObject;
+
+        Animator animator = dmd.mMonsterSprite.GetComponent<Animator>();
+
+        // Movement and animation speed are set together so the walk cycle matches the distance
+        // covered.
+        mvm.mSpeed = 1.8f;
+        animator.speed = 1.8f;
+
+        mvm.mFindPathOffset = 4;
+    }
+
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Animation-event receiver for the 4_10 devil, forwarding clip milestones to the tile map.
+/// </summary>
+public class csEvent_4_10_devil : MonoBehaviour {
+
+	public csEventTileMap_4_10	mTileController					= null;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void EventChangeSpriteOrder()
+	{
+		SpriteRenderer lSprite = gameObject.GetComponent<SpriteRenderer>();
+		// Raises the devil's draw order mid-animation so it renders above scene sprites on lower
+		// orders.
+		lSprite.sortingOrder = 9;
+	}
+
+	public void EventAnimationType1()
+	{
+		mTileController.DevilAnimationDone("1");
+	}
+
+	public void EventAnimationType2()
+	{
+		mTileController.DevilAnimationDone("2");
+	}
+
+
+}
