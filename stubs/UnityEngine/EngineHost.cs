@@ -46,6 +46,7 @@ namespace UnityEngine
 			mRoutines.Clear();
 			mToDestroy.Clear();
 			mPrefabs.Clear();
+			PrefabFallback = null;
 			mScenes.Clear();
 			mPendingScene = null;
 			Log.Clear();
@@ -67,6 +68,9 @@ namespace UnityEngine
 			mScenes[_name] = _build;
 		}
 
+		/// <summary>Builds a prefab that no one registered by name (the start's placeholder maps).</summary>
+		public static Func<string, Func<GameObject>> PrefabFallback;
+
 		public static IEnumerable<GameObject> Objects
 		{
 			get { return mObjects.Where(o => !o.mDestroyed); }
@@ -77,6 +81,8 @@ namespace UnityEngine
 			string key = _path.Substring(_path.LastIndexOf('/') + 1);
 			Func<GameObject> build;
 			if (!mPrefabs.TryGetValue(key, out build))
+				build = PrefabFallback == null ? null : PrefabFallback(key);
+			if (build == null)
 				return null;
 			GameObject handle = new GameObject(key, false);
 			handle.mPrefabBuilder = build;
@@ -353,7 +359,20 @@ namespace UnityEngine
 				Log.Add("SendMessage " + _method + " has no receiver on " + _object.name);
 		}
 
+		private static readonly Dictionary<(Type, string), MethodInfo> mPlainMethods = new Dictionary<(Type, string), MethodInfo>();
+
 		private static MethodInfo FindMethod(Type _type, string _name, bool _hasValue, object _value)
+		{
+			MethodInfo found;
+			if (!_hasValue && mPlainMethods.TryGetValue((_type, _name), out found))
+				return found;
+			found = Lookup(_type, _name, _hasValue, _value);
+			if (!_hasValue)
+				mPlainMethods[(_type, _name)] = found;
+			return found;
+		}
+
+		private static MethodInfo Lookup(Type _type, string _name, bool _hasValue, object _value)
 		{
 			MethodInfo fallback = null;
 			for (Type t = _type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
