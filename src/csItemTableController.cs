@@ -50,6 +50,8 @@ public class csItemTableController : MonoBehaviour
         SetItem("item_1_5_depot_cutter",	string.Empty);
         SetItem("item_1_9_key",	        string.Empty);
         SetItem("item_1_10_key",	    string.Empty);
+        SetItem("item_1_12_fresh_chease",	string.Empty);
+        SetItem("item_1_12_rot_chease",	string.Empty);
 
         // "MIX" marks the items that take part in a combination; the two marked keys are exactly
         // those registered in InitMixItemInfo.
