@@ -8,6 +8,7 @@ namespace GameHost
 		public static void RegisterAll()
 		{
 			Ui.Reset();
+			EngineHost.RegisterScene(TitleScene.Name, TitleScene.Build);
 			EngineHost.RegisterScene(PlayScene.Name, PlayScene.Build);
 			EngineHost.RegisterPrefab("SelectBtnItem", BuildSelectButton);
 			EngineHost.RegisterPrefab("LoadListItem", BuildLoadListItem);
