@@ -13,7 +13,7 @@ namespace GameHost
 		public static int Main(string[] _args)
 		{
 			Scenes.RegisterAll();
-			EngineHost.LoadScene(_args.Length > 0 ? _args[0] : PlayScene.Name);
+			EngineHost.LoadScene(_args.Length > 0 ? _args[0] : TitleScene.Name);
 			EngineHost.Run(2f, FrameTime);
 			Console.Write(Display.Describe());
 			string line;

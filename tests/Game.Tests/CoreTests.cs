@@ -57,4 +57,49 @@ public class CoreTests : World
 		Assert.Equal(1, listener.mDone);
 		Assert.False(timerObject.activeSelf);
 	}
+
+	[Fact]
+	public void LivesStartAtFiveClampAtZeroAndComeBackEveryTenMinutesBelowTheMaximum()
+	{
+		csHeartInfoManager hearts = csHeartInfoManager.GetInstance();
+		Assert.Equal("5", hearts.GetHeartCount());
+		EngineHost.Run(601f, 1f);
+		Assert.Equal("5", hearts.GetHeartCount());
+
+		hearts.SubHeartCount("7");
+		Assert.Equal("0", hearts.GetHeartCount());
+		EngineHost.Run(599f, 1f);
+		Assert.Equal("0", hearts.GetHeartCount());
+		EngineHost.Run(1f, 1f);
+		Assert.Equal("1", hearts.GetHeartCount());
+		hearts.AddHeartCount("2");
+		Assert.Equal("3", hearts.GetHeartCount());
+	}
+
+	[Fact]
+	public void CashItemsAddSubtractClampedAndDefaultSpeed()
+	{
+		csCashItemInfoManager cash = csCashItemInfoManager.GetInstance();
+		Assert.Equal("0", cash.GetItemCount("CURRENT_PLAYER_ZEM"));
+		Assert.Null(cash.SubItemCount("CURRENT_PLAYER_ZEM", "1"));
+		Assert.Equal("10", cash.AddItemCount("CURRENT_PLAYER_ZEM", "10"));
+		Assert.Equal("13", cash.AddItemCount("CURRENT_PLAYER_ZEM", "3"));
+		Assert.Equal("0", cash.SubItemCount("CURRENT_PLAYER_ZEM", "20"));
+		Assert.Equal("15", cash.GetCurrentPlayerSpeed());
+	}
+
+	[Fact]
+	public void TheCatalogueNamesItemsAndTheDollIsMixedFromEitherPiece()
+	{
+		csItemTableController table = csItemTableController.GetInstance();
+		Assert.Equal("item_1_9_key", table.GetItemInfoKey("item_1_9_key").mItemKey);
+		Assert.NotNull(table.GetItemInfoKey("item_1_12_rot_chease"));
+		Assert.Null(table.GetItemInfoKey("item_unknown"));
+		MixItemInfo fromPiece = table.GetMixItemInfo("item_2_1_doll_piece");
+		MixItemInfo fromThread = table.GetMixItemInfo("item_2_7_a_needle_and_thread");
+		Assert.Equal("item_2_7_a_needle_and_thread", fromPiece.mMixItemKey);
+		Assert.Equal("item_2_1_doll_piece", fromThread.mMixItemKey);
+		Assert.Equal("item_2_7_doll", fromThread.mResultItemKey);
+		Assert.Null(table.GetMixItemInfo("item_1_9_key"));
+	}
 }
