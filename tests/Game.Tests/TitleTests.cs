@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+public class TitleTests : PlayWorld
+{
+	[Fact]
+	public void ANewGameStartsEmptyInTheWardrobeAndGivesControlOnceSheIsOut()
+	{
+		csPlayerSecure.GetInstance().SetString("CURRENT_GAME", string.Empty);
+		new GameObject("old").AddComponent<csGameInfoController>().SetStringData("WhenGameStartNew", "N");
+		NewGame();
+		Assert.Equal(PlayScene.Name, EngineHost.CurrentScene);
+		Assert.Equal("TileMap_1_1_generated", Play.mCurrentMapString);
+		Assert.Contains("open", Play.mMapContainer.GetComponent<csEventTileMap_1_1>().mWardrobeObject.GetComponent<Animator>().Triggers);
+		Assert.Equal(new Vector2(8, 5), Tile);
+		Assert.True(Heroine.mIsEnable);
+		Assert.True(GameObject.Find("KeyPad").collider.enabled);
+	}
+
+	[Fact]
+	public void TheTitleLoadsASavedSlotAndRefusesAnUnusedOne()
+	{
+		NewGame();
+		Info.SetStringData("Event_test_flag", "Y");
+		Info.AddItemCount("item_1_9_key", "2");
+		Info.SaveData("2", "TileMap_1_3_generated", "5", "6");
+		Application.LoadLevel(TitleScene.Name);
+		EngineHost.Run(0.5f);
+
+		Tap("TitleLoadButton");
+		EngineHost.Run(1f);
+		Tap("LoadListItem", 0);
+		EngineHost.Run(0.5f);
+		Assert.Equal(TitleScene.Name, EngineHost.CurrentScene);
+
+		Tap("LoadListItem", 2);
+		EngineHost.Run(2f);
+		Assert.Equal(PlayScene.Name, EngineHost.CurrentScene);
+		Assert.Equal("TileMap_1_3_generated", Play.mCurrentMapString);
+		Assert.Equal(new Vector2(5, 6), Tile);
+		Assert.Equal("Y", Info.GetStringData("Event_test_flag"));
+		Assert.Equal("2", Info.ItemCount("item_1_9_key"));
+	}
+
+	[Fact]
+	public void AnEndingLandsOnTheTitleInEndingMode()
+	{
+		EngineHost.RegisterPrefab("TileMap_9_2_generated", () =>
+		{
+			GameObject map = Maps.Build("TileMap_9_2_generated");
+			map.AddComponent<csEventTileMap_9_2>();
+			return map;
+		});
+		NewGame();
+		Dictionary<string, string> ending = new Dictionary<string, string>();
+		ending["NAME"] = "TileMap_9_2_generated";
+		ending["UserCurrentMapPosX"] = "5";
+		ending["UserCurrentMapPosY"] = "5";
+		ending["UserCurrentMapDirection"] = "DOWN";
+		Play.TempMoveMap(ending);
+		for (int i = 0; i < 60 && EngineHost.CurrentScene == PlayScene.Name; i++)
+		{
+			EngineHost.Run(0.5f);
+			Ui.Tap("PopupMessage");
+		}
+		EngineHost.Run(0.5f);
+		Assert.Equal(TitleScene.Name, EngineHost.CurrentScene);
+		Assert.Equal("Y", csPlayerSecure.GetInstance().GetString("Event_Ending_Type_Done_Real"));
+		Assert.NotNull(GameObject.Find("EndingLabel"));
+		Assert.Equal(string.Empty, csPlayerSecure.GetInstance().GetString("IS_ENDING_MAIN_MODE"));
+	}
+
+	[Fact]
+	public void TheServerTimeCreditsTheLivesEarnedWhileAway()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		HttpListener server = TimerServer.Start(port);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port);
+		try
+		{
+			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			csPlayerSecure.GetInstance().SetString("CurrentTimerFromServer", (now - 1250).ToString());
+			csHeartInfoManager hearts = csHeartInfoManager.GetInstance();
+			hearts.SubHeartCount("4");
+
+			EngineHost.LoadScene(TitleScene.Name);
+			for (int i = 0; i < 100 && hearts.GetHeartCount() == "1"; i++)
+			{
+				EngineHost.Step();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.Equal("3", hearts.GetHeartCount());
+			Assert.InRange(int.Parse(hearts.GetChargeCount()), 540, 552);
+		}
+		finally
+		{
+			server.Close();
+		}
+	}
+}
