@@ -166,4 +166,35 @@ public class PlayTests : PlayWorld
 		Walk("Down", 1);
 		Assert.Equal(new Vector2(8, 5), Tile);
 	}
+
+	[Fact]
+	public void TheBookOpensWithItsKeyShowsItsStoryPagesAndAChoiceReachesTheRoomObject()
+	{
+		NewGame();
+		GameObject bookTile = Maps.EventTile(Play.mMapContainer, 9, 3);
+		bookTile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
+		bookTile.AddComponent<csEvent_3_7_book>();
+		Walk("Right", 1);
+		Walk("Up", 1);
+		Face("Up");
+
+		Info.AddItemCount("item_3_10_small_key", "1");
+		Tap("InventoryButton");
+		Tap("SelectBtnItem", 0);
+		Assert.Equal("Y", Info.GetStringData("Event_3_7_BookOpened"));
+		Assert.Equal("event_script_3_7_type_3", Play.mStoryPopup.mMessageContainer[0]);
+		for (int page = 0; page < 20 && GameObject.Find("PopupStory") != null; page++)
+		{
+			Tap("PopupStory");
+			EngineHost.Run(0.5f);
+		}
+		Assert.Contains("sound_0_20_hint_diary", AudioController.Played);
+		Assert.Equal("event_script_3_7_type_2", MessageText);
+		CloseMessages();
+
+		Tap("SelectBtnItem", 0);
+		EngineHost.Run(0.5f);
+		Assert.Equal("1", Info.ItemCount("item_3_7_music_box_clockwork"));
+		Assert.False(Info.ItemEnableGetState("item_3_7_music_box_clockwork"));
+	}
 }
