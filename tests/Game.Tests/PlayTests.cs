@@ -197,4 +197,32 @@ public class PlayTests : PlayWorld
 		Assert.Equal("1", Info.ItemCount("item_3_7_music_box_clockwork"));
 		Assert.False(Info.ItemEnableGetState("item_3_7_music_box_clockwork"));
 	}
+
+	public class ConversationListener : MonoBehaviour
+	{
+		public string mTag;
+		public void MessagePopupCloseTag(string _tag) { mTag = _tag; }
+	}
+
+	[Fact]
+	public void AConversationShowsEachSpeakersNameAndPortraitThenAnswersItsTag()
+	{
+		NewGame();
+		ConversationListener listener = new GameObject("Listener").AddComponent<ConversationListener>();
+		System.Collections.Generic.List<ConversationData> lines = new System.Collections.Generic.List<ConversationData>();
+		lines.Add(new ConversationData { mUserType = "DOROCY_FRIGHT", mMessage = "first" });
+		lines.Add(new ConversationData { mUserType = "DEVIL", mMessage = "second" });
+		Play.ShowCharacterUserMessagePopup(lines, listener.gameObject, "CONV");
+		EngineHost.Run(1f);
+		Assert.Equal("Dorocy", Play.mPopupMessage.mCharName.text);
+		Assert.Equal("ui_gameplay_dorosi_fright", Play.mPopupMessage.mCharSprite.spriteName);
+		Assert.Equal("first", Play.mPopupMessage.mCharLabel.text);
+		Tap("PopupMessage");
+		EngineHost.Run(1f);
+		Assert.Equal("Devil", Play.mPopupMessage.mCharName.text);
+		Assert.Equal("second", Play.mPopupMessage.mCharLabel.text);
+		Tap("PopupMessage");
+		Assert.Equal("CONV", listener.mTag);
+		Assert.NotNull(GameObject.Find("KeyPad"));
+	}
 }
