@@ -12,7 +12,7 @@ public abstract class World : IDisposable
 {
 	protected World()
 	{
-		Environment.SetEnvironmentVariable("GAME_PREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests.prefs.json"));
+		Environment.SetEnvironmentVariable("GAME_PREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs.json"));
 		// No test reaches the server that the scripts name: a closed port on this machine answers.
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:9");
 		EngineHost.Reset();
