@@ -45,6 +45,7 @@ namespace GameHost
 			Ui.Button("InventoryButton", keyPad.transform, root, "ButtonActionInventory");
 			Ui.Button("LoadButton", keyPad.transform, root, "ButtonActionLoad");
 			play.mKeyPadObject = keyPad;
+			StorePopup.Build(ui, keyPad.transform);
 
 			GameObject shadow = Ui.Make("Shadow", ui);
 			shadow.AddComponent<UISprite>();

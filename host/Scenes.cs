@@ -13,6 +13,7 @@ namespace GameHost
 			EngineHost.RegisterPrefab("SelectBtnItem", BuildSelectButton);
 			EngineHost.RegisterPrefab("LoadListItem", BuildLoadListItem);
 			Maps.RegisterAll();
+			StorePopup.RegisterPrefabs();
 		}
 
 		private static GameObject BuildSelectButton()
