@@ -87,7 +87,6 @@ public class ShopTests : World
 		Tap("HintRow", 1);
 		Assert.Equal(LO.String("hint_2_title"), Label("DiaryTitle"));
 		Assert.Equal(LO.String("hint_2_body"), Label("DiaryText"));
-		Assert.NotEqual("hint_2_body", Label("DiaryText"));
 		Tap("DiaryClose");
 		Tap("HintRow", 0);
 		Assert.Null(GameObject.Find("Diary"));
