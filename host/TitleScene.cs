@@ -20,6 +20,7 @@ namespace GameHost
 			Ui.Button("NewGameButton", menu.transform, root, "ButtonActionNewGame");
 			Ui.Button("TitleLoadButton", menu.transform, root, "ButtonActionLoad");
 			title.mSaveLoadController = PlayScene.BuildSaveLoadPopup(ui);
+			StorePopup.Build(ui, menu.transform);
 		}
 	}
 }

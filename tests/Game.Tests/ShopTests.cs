@@ -20,14 +20,14 @@ public class ShopTests : World
 
 	static string Label(string _name) { return GameObject.Find(_name).GetComponent<UILabel>().text; }
 
-	// The store as the title holds it (no play scene), opened by its button.
-	void OpenStore(string _zem)
+	// The store of that scene, opened by its button.
+	void OpenStore(string _zem, string _scene = TitleScene.Name)
 	{
 		csCashItemInfoManager.GetInstance().AddItemCount("CURRENT_PLAYER_ZEM", _zem);
-		Ui.Reset();
-		StorePopup.RegisterPrefabs();
-		Transform ui = Ui.Make("UI Root").transform;
-		mStore = StorePopup.Build(ui, ui);
+		Scenes.RegisterAll();
+		EngineHost.LoadScene(_scene);
+		EngineHost.Run(3f);
+		mStore = GameObject.Find("CashStore").GetComponent<csCashStorePopupController>();
 		Tap("StoreButton");
 	}
 
@@ -69,6 +69,23 @@ public class ShopTests : World
 		Assert.Equal("1", Zem());
 		Assert.True(mStore.mChargeTab.activeSelf);
 		Assert.False(mStore.mHeartTab.activeSelf);
+	}
+
+	[Fact]
+	public void ASpeedLevelBoughtInPlayRaisesTheHeroinesSpeed()
+	{
+		OpenStore("2", PlayScene.Name);
+		csCharacterController heroine = GameObject.Find("Player").GetComponent<csCharacterController>();
+		Assert.Null(GameObject.Find("KeyPad"));
+		Tap("TabSpeed");
+		Assert.Equal(1.5f, heroine.mSpeed, 3);
+		Tap("SpeedUp");
+		Tap("StoreYes");
+		Assert.Equal("16", csCashItemInfoManager.GetInstance().GetCurrentPlayerSpeed());
+		Assert.Equal(1.6f, heroine.mSpeed, 3);
+		Assert.Equal("0", Zem());
+		Tap("StoreClose");
+		Assert.NotNull(GameObject.Find("KeyPad"));
 	}
 
 	[Fact]
