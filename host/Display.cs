@@ -24,6 +24,7 @@ namespace GameHost
 				text.Append(" | map " + play.mCurrentMapString + " | heroine at " + heroine.mCurrentIndex.x + "," + heroine.mCurrentIndex.y + " facing " + heroine.mCharacterDirection);
 			}
 			text.AppendLine();
+			text.Append(MonsterPrefabs.Describe());
 			GameObject uiRoot = GameObject.Find("UI Root");
 			if (uiRoot != null)
 			{

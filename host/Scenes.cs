@@ -14,6 +14,7 @@ namespace GameHost
 			EngineHost.RegisterPrefab("LoadListItem", BuildLoadListItem);
 			Maps.RegisterAll();
 			StorePopup.RegisterPrefabs();
+			MonsterPrefabs.Register();
 		}
 
 		private static GameObject BuildSelectButton()

@@ -1,0 +1,75 @@
+// The start's part of the editor: the five monster prefabs, and the floor-1 rooms that bring the
+// skull (the 1_9 desk that wakes it, the 1_7 and 1_8 rooms where it comes), so a chase can be
+// played from a new game.
+using System.Text;
+using UnityEngine;
+
+namespace GameHost
+{
+	public static class MonsterPrefabs
+	{
+		public static void Register()
+		{
+			EngineHost.RegisterPrefab("MonsterSkullBase", () => Build("MonsterSkullBase", true, true));
+			EngineHost.RegisterPrefab("MonsterRabbitBase", () => Build("MonsterRabbitBase", false, true));
+			EngineHost.RegisterPrefab("MonsterGakgiBase", () => Build("MonsterGakgiBase", false, false));
+			EngineHost.RegisterPrefab("Monster_plants_Base", () => Build("Monster_plants_Base", false, false));
+			EngineHost.RegisterPrefab("Monster_HorrorGirlBase", () => Build("Monster_HorrorGirlBase", false, true));
+
+			EngineHost.RegisterPrefab("TileMap_1_7_generated", () => Room<csEventTileMap_1_7>("TileMap_1_7_generated"));
+			EngineHost.RegisterPrefab("TileMap_1_8_generated", () => Room<csEventTileMap_1_8>("TileMap_1_8_generated"));
+			EngineHost.RegisterPrefab("TileMap_1_9_generated", BuildMap_1_9);
+		}
+
+		/// <summary>A root with csMonsterNav and csMonsterDirection (plus csMonster for the skull and
+		/// csMonsterNavAni for the three monsters of floor 5's staged encounters) and a "Sprite" child
+		/// with the Animator.</summary>
+		public static GameObject Build(string _name, bool _withMonster, bool _withNavAni)
+		{
+			GameObject root = new GameObject(_name);
+			GameObject sprite = Ui.Make("Sprite", root.transform);
+			sprite.AddComponent<SpriteRenderer>();
+			Animator animator = sprite.AddComponent<Animator>();
+
+			root.AddComponent<csMonsterNav>();
+			root.AddComponent<csMonsterDirection>().mMonsterSprite = sprite;
+			if (_withMonster)
+				root.AddComponent<csMonster>();
+			if (_withNavAni)
+				root.AddComponent<csMonsterNavAni>().mAnimator = animator;
+			return root;
+		}
+
+		private static GameObject Room<T>(string _name) where T : MonoBehaviour, new()
+		{
+			GameObject map = Maps.Build(_name);
+			map.AddComponent<T>();
+			return map;
+		}
+
+		/// <summary>The desk stands in front of the door from 1_7.</summary>
+		private static GameObject BuildMap_1_9()
+		{
+			GameObject map = Maps.Build("TileMap_1_9_generated");
+			GameObject desk = Maps.EventTile(map, 2, 13);
+			desk.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
+			desk.AddComponent<csEvent_1_9_desk>();
+			return map;
+		}
+
+		/// <summary>A line for each chaser on the screen: "monster NAME at x,y".</summary>
+		public static string Describe()
+		{
+			StringBuilder text = new StringBuilder();
+			foreach (GameObject go in EngineHost.Objects)
+			{
+				csMonsterNav nav = go.GetComponent<csMonsterNav>();
+				if (nav == null || nav.mCurrentTile == null || !go.activeInHierarchy)
+					continue;
+				csTileInfo tile = nav.mCurrentTile.GetComponent<csTileInfo>();
+				text.AppendLine("  monster " + go.name + " at " + tile.mTileIndexX + "," + tile.mTileIndexY);
+			}
+			return text.ToString();
+		}
+	}
+}

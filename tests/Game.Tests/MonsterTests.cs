@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Monsters through the start's play scene: the placeholder maps, with the room scripts
+/// (and the objects they bind) that the map assets would carry.</summary>
+public class MonsterTests : World
+{
+	private csPlayGameController mPlay;
+	private csCharacterController mHeroine;
+
+	/// <summary>The play scene opened on _map at (_x, _y) in a game holding the flags, run past the
+	/// fade in (the room has had SettingDoneListener).</summary>
+	private void Open(string _map, int _x, int _y, params string[] _flags)
+	{
+		csGameInfoController data = new GameObject("Data").AddComponent<csGameInfoController>();
+		for (int i = 0; i < _flags.Length; i += 2)
+			data.SetStringData(_flags[i], _flags[i + 1]);
+		data.SaveData("0", _map, _x.ToString(), _y.ToString());
+		data.LoadData("0");
+		EngineHost.LoadScene(PlayScene.Name);
+		mPlay = GameObject.Find("PlayGameController").GetComponent<csPlayGameController>();
+		mHeroine = mPlay.mPlayerObject.GetComponent<csCharacterController>();
+		EngineHost.Run(0.7f);
+	}
+
+	private static void Room(string _map, Action<GameObject> _build)
+	{
+		EngineHost.RegisterPrefab(_map, () =>
+		{
+			GameObject map = Maps.Build(_map);
+			map.AddComponent<csEventTileMap_5_MonsterController>();
+			_build(map);
+			return map;
+		});
+	}
+
+	private static GameObject Child(GameObject _map, string _name)
+	{
+		GameObject go = Ui.Make(_name, _map.transform);
+		go.AddComponent<Animator>();
+		return go;
+	}
+
+	private static List<GameObject> Monsters(string _name)
+	{
+		return EngineHost.Objects.Where(o => o.name == _name && o.activeInHierarchy).ToList();
+	}
+
+	/// <summary>Steps until the monster comes: in that frame it stands where it was put.</summary>
+	private static GameObject WaitFor(string _name)
+	{
+		for (int i = 0; i < 100 && Monsters(_name).Count == 0; i++)
+			EngineHost.Step();
+		return Monsters(_name).Single();
+	}
+
+	/// <summary>Steps through a door until the next map has faded in and shows the pad again.</summary>
+	private void WaitForMap(string _map)
+	{
+		for (int i = 0; i < 100 && !(mPlay.mCurrentMapString == _map && mPlay.mKeyPadObject.activeSelf); i++)
+			EngineHost.Step();
+		Assert.Equal(_map, mPlay.mCurrentMapString);
+	}
+
+	private Vector2 TileAt(int _x, int _y)
+	{
+		return mPlay.mMapContainer.GetComponent<csTileController>().GetGameObjectIndex(_x, _y).transform.position;
+	}
+
+	public MonsterTests()
+	{
+		Scenes.RegisterAll();
+		Room("TileMap_5_12_generated", _map => _map.AddComponent<csEventTileMap_5_12>());
+		Room("TileMap_5_13_generated", _map =>
+		{
+			csEventTileMap_5_13 room = _map.AddComponent<csEventTileMap_5_13>();
+			room.mDevilObject = Child(_map, "Devil");
+			room.mColorObject5 = Child(_map, "Color5");
+			room.mColorObject6 = Child(_map, "Color6");
+			room.mColorObject7 = Child(_map, "Color7");
+			room.mColorObject12 = Child(_map, "Color12");
+		});
+		Room("TileMap_5_3_generated", _map =>
+		{
+			csEventTileMap_5_3 room = _map.AddComponent<csEventTileMap_5_3>();
+			room.mMonsterKillObject = Child(_map, "Vine");
+			room.mGhostAnimator = Child(_map, "Ghost").GetComponent<Animator>();
+			room.mColorObject5 = Child(_map, "Color5");
+			room.mColorObject6 = Child(_map, "Color6");
+		});
+	}
+
+	[Fact]
+	public void AChaserGoesRoundTheWallToTheHeroineAndTheGameOverPanelFollows()
+	{
+		Open("TileMap_5_12_generated", 12, 9, "Event_5_12_isMonster_Wait", "Y");
+		csTileController tiles = mPlay.mMapContainer.GetComponent<csTileController>();
+		for (int x = 10; x <= 14; x++)
+			tiles.GetGameObjectIndex(x, 11).GetComponent<csTileInfo>().mEnableMove = false;
+
+		mPlay.mMapContainer.SendMessage("ReceiveEventMessage", "CreateMonster");
+		GameObject plant = WaitFor("Monster_plants_Base");
+		csMonsterNav nav = plant.GetComponent<csMonsterNav>();
+		Assert.Equal(TileAt(12, 13), (Vector2)plant.transform.position);
+
+		float start = Time.time;
+		float caught = -1f;
+		HashSet<csTileInfo> walked = new HashSet<csTileInfo>();
+		while (Time.time - start < 20f && !mPlay.mGameOverPanel.activeSelf)
+		{
+			EngineHost.Step();
+			if (nav.mCurrentTile != null)
+				walked.Add(nav.mCurrentTile.GetComponent<csTileInfo>());
+			if (caught < 0f && !mHeroine.mIsEnable)
+				caught = Time.time - start;
+		}
+
+		Assert.All(walked, _tile => Assert.True(_tile.mEnableMove));
+		Assert.Contains(walked, _tile => _tile.mTileIndexX == 9 || _tile.mTileIndexX == 15);
+		// Ten tiles round the wall at 1 a second, not the four straight through it.
+		Assert.InRange(caught, 8.5f, 11f);
+		Assert.Contains("die_DOWN", mHeroine.mPlayerSpriteObject.GetComponent<Animator>().Triggers);
+		Assert.True(mPlay.mGameOverPanel.activeSelf);
+		Assert.False(mPlay.mKeyPadObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheScriptedRabbitWalksToItsTileAndItsTagCarriesTheRoomOn()
+	{
+		Open("TileMap_5_3_generated", 14, 8, "Event_Floor_5_CurrentMonster", "MonsterRabbitBase");
+		GameObject rabbit = WaitFor("MonsterRabbitBase");
+		Assert.Equal(TileAt(14, 8), (Vector2)rabbit.transform.position);
+
+		EngineHost.Run(3.7f);
+		Assert.Equal(TileAt(12, 5), (Vector2)rabbit.transform.position);
+		Assert.Contains("left", rabbit.GetComponent<csMonsterNavAni>().mAnimator.Triggers);
+		Assert.DoesNotContain(mHeroine.mPlayerSpriteObject.GetComponent<Animator>().Triggers, _t => _t.StartsWith("die"));
+
+		// FIRSTMOVE_MONSTER: the cover, the vines take the rabbit, then the cut-scene map.
+		EngineHost.Run(1.5f);
+		Assert.Contains("sound_5_29_vine_rabbit", AudioController.Played);
+		Assert.False(rabbit);
+		EngineHost.Run(2.5f);
+		Assert.Equal("TileMap_5_10_generated", mPlay.mCurrentMapString);
+		Assert.Equal("", mPlay.GetComponent<csGameInfoController>().GetStringData("Event_Floor_5_CurrentMonster"));
+	}
+
+	[Fact]
+	public void FloorFivesMonsterWokenInOneRoomFollowsTheHeroineIntoTheNext()
+	{
+		Open("TileMap_5_12_generated", 1, 7, "Event_5_12_isMonster_Wait", "Y");
+		mPlay.mMapContainer.SendMessage("ReceiveEventMessage", "CreateMonster");
+		Assert.Equal("Monster_plants_Base", mPlay.mMapContainer.GetComponent<csEventTileMap_5_MonsterController>().GetCurrentEnableMonster());
+		EngineHost.Run(0.6f);
+		Assert.Single(Monsters("Monster_plants_Base"));
+
+		Assert.Null(Ui.Tap("PadLeft"));
+		WaitForMap("TileMap_5_13_generated");
+		Assert.Null(Ui.Tap("PadLeft"));
+		Assert.Empty(Monsters("Monster_plants_Base"));
+		Assert.Equal("Monster_plants_Base", mPlay.mMapContainer.GetComponent<csEventTileMap_5_MonsterController>().GetCurrentEnableMonster());
+		Assert.True(AudioController.IsPlaying("BGM_monster"));
+
+		GameObject plant = WaitFor("Monster_plants_Base");
+		Assert.Same(mPlay.mMapContainer.transform, plant.transform.parent);
+		Assert.Same(mHeroine.mPlayerStartTile, plant.GetComponent<csMonsterNav>().mStartPosition);
+		Assert.Equal(TileAt(19, 16), (Vector2)mHeroine.mPlayerStartTile.transform.position);
+		Assert.True(mHeroine.mIsEnable);
+		Ui.Tap("PadRelease");
+	}
+
+	[Fact]
+	public void TheSkullOfRoom_1_7ComesOnTheHeroinesStartTileAndCatchesHer()
+	{
+		// From the 1_9 desk's room, down through its door with the skull woken.
+		Open("TileMap_1_9_generated", 3, 14, "CurrentSkullState", "YES");
+		Assert.Null(Ui.Tap("PadDown"));
+		WaitForMap("TileMap_1_7_generated");
+		Assert.Null(Ui.Tap("PadDown"));
+		GameObject skull = WaitFor("MonsterSkullBase");
+		Assert.Equal(TileAt(5, 4), (Vector2)skull.transform.position);
+		Assert.Same(mHeroine.mPlayerStartTile, skull.GetComponent<csMonsterNav>().mStartPosition);
+		Assert.Same(mHeroine.gameObject, skull.GetComponent<csMonster>().mPlayerObject);
+		Assert.True(mHeroine.mIsEnable);
+		Assert.NotSame(mHeroine.mPlayerStartTile, mHeroine.mCurrentPlayerTile);
+
+		Ui.Tap("PadRelease");
+		EngineHost.Run(8f);
+		Assert.False(mHeroine.mIsEnable);
+		Assert.True(mPlay.mGameOverPanel.activeSelf);
+	}
+}
