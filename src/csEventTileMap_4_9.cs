@@ -47,8 +47,6 @@ public class csEventTileMap_4_9 : MonoBehaviour
 
 	public void StoneDrop(string _n)
 	{
-		Debug.Log("StoneDrop:" + _n);
-
 		mPlayController.ShakeScreen();
 		AudioController.Play("stone_drop_effect");
 	}
