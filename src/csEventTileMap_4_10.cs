@@ -10,7 +10,7 @@ using UnityEngine;
 public class csEventTileMap_4_10 : MonoBehaviour
 {
 	public GameObject mDevilObject;
-	public csEvent_4_10_key mKeyEvent;
+	public GameObject mKeyObject;
 
 	public GameObject mPlayObject;
 	public csPlayGameController mPlayController;
@@ -71,7 +71,7 @@ public class csEventTileMap_4_10 : MonoBehaviour
 		{
 			mInfoController.SetStringData("Event_4_10_Read_Dairy", "N");
 			mDevilObject.SetActive(false);
-			mKeyEvent.KeyStateCheck();
+			mKeyObject.SendMessage("KeyStateCheck");
 
 			csCharacterController player = mPlayController.mPlayerObject.GetComponent<csCharacterController>();
 			player.mPlayerSpriteObject.SetActive(true);

@@ -254,8 +254,8 @@ public class RoomTests : World
 				csEventTileMap_4_10 room = _map.AddComponent<csEventTileMap_4_10>();
 				room.mDevilObject = mDevil;
 				mDevil.AddComponent<csEvent_4_10_devil>().mTileController = room;
-				room.mKeyEvent = keyTile.AddComponent<csEvent_4_10_key>();
-				room.mKeyEvent.mKeyObject = mKey;
+				room.mKeyObject = keyTile;
+				keyTile.AddComponent<csEvent_4_10_key>().mKeyObject = mKey;
 				Put<csEvent_4_10_dairy>(_map, 5, 6);
 				Put<csEvent_4_10_underbed>(_map, 4, 5).mTileController = room;
 				Put<csEvent_4_10_wardrobe>(_map, 6, 5).mTileController = room;
@@ -265,8 +265,8 @@ public class RoomTests : World
 				csEventTileMap_4_11 room = _map.AddComponent<csEventTileMap_4_11>();
 				room.mDevilObject = mDevil;
 				mDevil.AddComponent<csEvent_4_11_devil>().mTileController = room;
-				room.mKeyEvent = keyTile.AddComponent<csEvent_4_11_key>();
-				room.mKeyEvent.mKeyObject = mKey;
+				room.mKeyObject = keyTile;
+				keyTile.AddComponent<csEvent_4_11_key>().mKeyObject = mKey;
 				Put<csEvent_4_11_dairy>(_map, 5, 6);
 				Put<csEvent_4_11_underbed>(_map, 4, 5).mTileController = room;
 				Put<csEvent_4_11_wardrobe>(_map, 6, 5).mTileController = room;
