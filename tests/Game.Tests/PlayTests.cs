@@ -165,6 +165,14 @@ public class PlayTests : PlayWorld
 		Assert.Equal("TileMap_1_1_generated", Play.mCurrentMapString);
 		Walk("Down", 1);
 		Assert.Equal(new Vector2(8, 5), Tile);
+
+		csHeartInfoManager.GetInstance().SubHeartCount("4");
+		Play.ShowGameOverPanel();
+		Tap("RetryButton");
+		Assert.Equal("No lives left.", Play.mGameOverLabel.text);
+		Assert.NotNull(GameObject.Find("GameOverPanel"));
+		Tap("TitleButton");
+		Assert.Equal(TitleScene.Name, EngineHost.CurrentScene);
 	}
 
 	[Fact]
