@@ -6,9 +6,11 @@ cd "$(dirname "$0")"
 PORT=${GAME_TIMER_PORT:-8765}
 dotnet build stubs/TimerServer/TimerServer.csproj -nologo -v q >/dev/null
 dotnet build host/Host.csproj -nologo -v q >/dev/null
-dotnet stubs/TimerServer/bin/Debug/net10.0/TimerServer.dll "$PORT" >/dev/null &
+READY=$(mktemp)
+dotnet stubs/TimerServer/bin/Debug/net10.0/TimerServer.dll "$PORT" >"$READY" &
 SERVER=$!
-trap 'kill $SERVER 2>/dev/null' EXIT
-for i in $(seq 1 50); do (exec 3<>/dev/tcp/127.0.0.1/$PORT) 2>/dev/null && break; sleep 0.1; done
+trap 'kill $SERVER 2>/dev/null; rm -f "$READY"' EXIT
+# The server prints its address once it listens.
+for i in $(seq 1 100); do [ -s "$READY" ] && break; sleep 0.1; done
 export GAME_SERVER_URL=http://127.0.0.1:$PORT
 dotnet host/bin/Debug/net10.0/GameHost.dll "$@"

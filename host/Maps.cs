@@ -1,6 +1,7 @@
-// The start's part of the editor: the map assets are not in this source, so every TileMap_* is a
-// blank placeholder: 30 x 30 tiles, the border blocked, a door on each exit that
-// csMapLinkedController lists for the map. TileMap_1_1_generated also carries its room.
+// The start's part of the editor: the map assets are not in this source, so every map that
+// csMapLinkedController names (TileMap_*, TileMapReadyEnding) is a blank placeholder: 30 x 30
+// tiles, the border blocked, a door on each exit that csMapLinkedController lists for the map. The
+// rooms that a job needs also carry their objects (Rooms).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,7 +13,7 @@ namespace GameHost
 
 		public static void RegisterAll()
 		{
-			EngineHost.PrefabFallback = _name => _name.StartsWith("TileMap_") ? () => Build(_name) : null;
+			EngineHost.PrefabFallback = _name => _name.StartsWith("TileMap") ? () => Build(_name) : null;
 		}
 
 		private static Dictionary<string, csMapLinkedItem> Links()
@@ -52,8 +53,7 @@ namespace GameHost
 				door.GetComponent<csTileInfo>().mEnableMove = false;
 				door.AddComponent<csItemHaveEvent>().mEventType = "DOOR";
 			}
-			if (_name == "TileMap_1_1_generated")
-				BuildRoom_1_1(root);
+			Rooms.LayOut(_name, root);
 			root.AddComponent<csTileController>();
 			return root;
 		}
@@ -81,29 +81,6 @@ namespace GameHost
 			go.AddComponent<Animator>().DeclareClip(_trigger, ("AnimationEventAction", _eventTime));
 			go.AddComponent<csAnimationEventAction>().mNotifyObject = _notify;
 			return go;
-		}
-
-		/// <summary>The first room: the heroine starts in the wardrobe (8, 4); the mirror, the deadly
-		/// door and the save marker stand on the top wall row.</summary>
-		private static void BuildRoom_1_1(GameObject _root)
-		{
-			GameObject wardrobeTile = EventTile(_root, 8, 4);
-			wardrobeTile.GetComponent<csTileInfo>().mHaveEvent = false;
-			csEventTileMap_1_1 room = _root.AddComponent<csEventTileMap_1_1>();
-			room.mWardrobeObject = AnimatedObject("Wardrobe", wardrobeTile.transform, _root, "open", 1f);
-
-			GameObject mirrorTile = EventTile(_root, 5, 3);
-			mirrorTile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-			csEvent_1_1_mirror mirror = mirrorTile.AddComponent<csEvent_1_1_mirror>();
-			mirror.mMirror = Ui.Make("Mirror", mirrorTile.transform);
-			mirror.mMirror.AddComponent<SpriteRenderer>();
-
-			GameObject doorTile = EventTile(_root, 12, 3);
-			doorTile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-			csEvent_1_1_door door = doorTile.AddComponent<csEvent_1_1_door>();
-			door.mDoorObject = AnimatedObject("DeadlyDoor", doorTile.transform, doorTile, "kill", 0.5f);
-
-			EventTile(_root, 10, 3).AddComponent<csEvent_1_1_save>();
 		}
 	}
 }

@@ -1,6 +1,4 @@
-// The start's part of the editor: the five monster prefabs, and the floor-1 rooms that bring the
-// skull (the 1_9 desk that wakes it, the 1_7 and 1_8 rooms where it comes), so a chase can be
-// played from a new game.
+// The start's part of the editor: the five monster prefabs.
 using System.Text;
 using UnityEngine;
 
@@ -15,10 +13,6 @@ namespace GameHost
 			EngineHost.RegisterPrefab("MonsterGakgiBase", () => Build("MonsterGakgiBase", false, false));
 			EngineHost.RegisterPrefab("Monster_plants_Base", () => Build("Monster_plants_Base", false, false));
 			EngineHost.RegisterPrefab("Monster_HorrorGirlBase", () => Build("Monster_HorrorGirlBase", false, true));
-
-			EngineHost.RegisterPrefab("TileMap_1_7_generated", () => Room<csEventTileMap_1_7>("TileMap_1_7_generated"));
-			EngineHost.RegisterPrefab("TileMap_1_8_generated", () => Room<csEventTileMap_1_8>("TileMap_1_8_generated"));
-			EngineHost.RegisterPrefab("TileMap_1_9_generated", BuildMap_1_9);
 		}
 
 		/// <summary>A root with csMonsterNav and csMonsterDirection (plus csMonster for the skull and
@@ -38,23 +32,6 @@ namespace GameHost
 			if (_withNavAni)
 				root.AddComponent<csMonsterNavAni>().mAnimator = animator;
 			return root;
-		}
-
-		private static GameObject Room<T>(string _name) where T : MonoBehaviour, new()
-		{
-			GameObject map = Maps.Build(_name);
-			map.AddComponent<T>();
-			return map;
-		}
-
-		/// <summary>The desk stands in front of the door from 1_7.</summary>
-		private static GameObject BuildMap_1_9()
-		{
-			GameObject map = Maps.Build("TileMap_1_9_generated");
-			GameObject desk = Maps.EventTile(map, 2, 13);
-			desk.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-			desk.AddComponent<csEvent_1_9_desk>();
-			return map;
 		}
 
 		/// <summary>A line for each chaser on the screen: "monster NAME at x,y".</summary>

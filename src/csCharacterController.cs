@@ -105,8 +105,9 @@ public class csCharacterController : MonoBehaviour
                     {
                         // The caller's "MovingIsDone" handler runs after the move state has been
                         // cleared, so it can issue a new MoveToPosition right away.
-                        mCommandMoveObject.SendMessage( "MovingIsDone" );
+                        GameObject notifyObject = mCommandMoveObject;
                         mCommandMoveObject = null;
+                        notifyObject.SendMessage( "MovingIsDone" );
                     }
                 }
             }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty behaviour. It marks an object that the camera follows in a cut-scene (2_8's tracking
-/// object, 5_10's devil).
+/// The object that the camera follows in a cut-scene (2_8's tracking object, 5_10's devil). The end
+/// of its "tracking" clip goes on to 2_8's room; where no such room waits for it, nothing happens.
 /// </summary>
 public class csEvent_2_8_camera : MonoBehaviour {
 	void Start () {
@@ -10,5 +10,15 @@ public class csEvent_2_8_camera : MonoBehaviour {
 	}  
 
 	void Update () {
+	}
+
+	public void EndCameraTracking()
+	{
+		GameObject playObject = GameObject.Find("PlayGameController");
+		csEventTileMap_2_8 room = playObject.GetComponent<csPlayGameController>().mMapContainer.GetComponent<csEventTileMap_2_8>();
+		if (room != null)
+		{
+			room.EndCameraTracking();
+		}
 	}
 }

@@ -144,7 +144,8 @@ public class csPlayGameController : MonoBehaviour
 		mCurrentPlayerInfoDic = gameObject.GetComponent<csGameInfoController>().GetCurrentPlayerInfo();
 
 		// A new game opens in the first room, in the wardrobe.
-		if (mCurrentPlayerInfoDic.Count == 0)
+		bool newGame = mCurrentPlayerInfoDic.Count == 0;
+		if (newGame)
 		{
 			mCurrentPlayerInfoDic["NAME"] = "TileMap_1_1_generated";
 			mCurrentPlayerInfoDic["UserCurrentMapPosX"] = "8";
@@ -153,6 +154,12 @@ public class csPlayGameController : MonoBehaviour
 		}
 
 		CurrentLoadMap();
+
+		// She stays in the wardrobe until the room walks her out (csEventTileMap_1_1.MovingIsDone).
+		if (newGame)
+		{
+			mPlayerObject.GetComponent<csCharacterController>().mIsEnable = false;
+		}
 	}
 
 	// Update is called once per frame
@@ -188,6 +195,8 @@ public class csPlayGameController : MonoBehaviour
 	{
 		if (mMapContainer != null)
 		{
+			// The old map stops at once: its destruction waits for the end of the frame.
+			mMapContainer.SetActive(false);
 			Destroy(mMapContainer);
 		}
 

@@ -167,8 +167,9 @@ namespace UnityEngine
 
 			foreach (Routine routine in mRoutines.ToList())
 			{
+				// A frame that waits for a download lasts its real time, as Unity's frames do.
 				WWW www = routine.mBody.Current as WWW;
-				if (www != null && !www.isDone)
+				if (www != null && !www.WaitFor(_dt))
 					continue;
 				Advance(routine);
 			}

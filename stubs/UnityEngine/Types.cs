@@ -211,7 +211,12 @@ namespace UnityEngine
 			mTask = mClient.GetStringAsync(url);
 		}
 
-		public bool isDone { get { return mTask.IsCompleted; } }
+		/// <summary>Whether the answer is in, waiting up to _seconds of real time for it.</summary>
+		internal bool WaitFor(float _seconds)
+		{
+			((IAsyncResult)mTask).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(_seconds));
+			return mTask.IsCompleted;
+		}
 		public string error { get { return mTask.IsFaulted ? mTask.Exception.InnerException.Message : null; } }
 
 		public string text

@@ -193,4 +193,17 @@ public class MonsterTests : World
 		Assert.False(mHeroine.mIsEnable);
 		Assert.True(mPlay.mGameOverPanel.activeSelf);
 	}
+
+	[Fact]
+	public void ARetryAfterTheSkullCaughtHerWhereSheCameInCostsOneLife()
+	{
+		Open("TileMap_1_8_generated", 9, 6, "CurrentSkullState", "YES");
+		EngineHost.Run(2f);
+		Assert.True(mPlay.mGameOverPanel.activeSelf);
+
+		Assert.Null(Ui.Tap("RetryButton"));
+		EngineHost.Run(0.8f);
+		Assert.False(mPlay.mGameOverPanel.activeSelf);
+		Assert.Equal("4", csHeartInfoManager.GetInstance().GetHeartCount());
+	}
 }

@@ -413,6 +413,27 @@ public class RoomTests : World
 		Assert.Contains("BGM_monster", AudioController.Played);
 	}
 
+	// ---- 2_8: the start's doll room.
+
+	[Fact]
+	public void Room2_8_TheCameraShowsTheDollsThenTheGameBegins()
+	{
+		Open("TileMap_2_8_generated", 4, 23, _map => { });
+		csCharacterController heroine = mPlay.mPlayerObject.GetComponent<csCharacterController>();
+		Assert.False(heroine.mIsEnable);
+		Assert.Same(mMap.GetComponent<csEventTileMap_2_8>().mTrackingObject, mPlay.mPlayerCamera.GetComponent<csCameraTracking>().mTargetObject);
+
+		EngineHost.Run(6f);
+		Assert.True(heroine.mIsEnable);
+		Assert.Same(mPlay.mPlayerObject, mPlay.mPlayerCamera.GetComponent<csCameraTracking>().mTargetObject);
+		Assert.Contains("mugunghwa_audio", AudioController.Played);
+		Tap("PadUp");
+		EngineHost.Run(0.3f);
+		Tap("PadRelease");
+		EngineHost.Run(1f);
+		Assert.Equal(new Vector2(4, 22), heroine.mCurrentIndex);
+	}
+
 	// ---- 4_1: the board below the heroine.
 
 	void OpenBoard()

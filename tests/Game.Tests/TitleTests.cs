@@ -13,7 +13,16 @@ public class TitleTests : PlayWorld
 	{
 		csPlayerSecure.GetInstance().SetString("CURRENT_GAME", string.Empty);
 		new GameObject("old").AddComponent<csGameInfoController>().SetStringData("WhenGameStartNew", "N");
-		NewGame();
+		EngineHost.LoadScene(TitleScene.Name);
+		EngineHost.Run(0.5f);
+		Tap("NewGameButton");
+		// The pad shows once the cover is lifted, but she stays in the wardrobe until it has opened.
+		EngineHost.Run(0.6f);
+		Tap("PadLeft");
+		EngineHost.Run(0.5f);
+		Assert.Equal(Maps.TilePosition(8, 4), Heroine.transform.position);
+		Tap("PadRelease");
+		EngineHost.Run(3f);
 		Assert.Equal(PlayScene.Name, EngineHost.CurrentScene);
 		Assert.Equal("TileMap_1_1_generated", Play.mCurrentMapString);
 		Assert.Contains("open", Play.mMapContainer.GetComponent<csEventTileMap_1_1>().mWardrobeObject.GetComponent<Animator>().Triggers);
