@@ -11,6 +11,6 @@ dotnet stubs/TimerServer/bin/Debug/net10.0/TimerServer.dll "$PORT" >"$READY" &
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null; rm -f "$READY"' EXIT
 # The server prints its address once it listens.
-for i in $(seq 1 100); do [ -s "$READY" ] && break; sleep 0.1; done
+for i in $(seq 1 100); do [ -s "$READY" ] && break; kill -0 $SERVER 2>/dev/null || break; sleep 0.1; done
 export GAME_SERVER_URL=http://127.0.0.1:$PORT
 dotnet host/bin/Debug/net10.0/GameHost.dll "$@"

@@ -1,5 +1,6 @@
-// The start: prints what the screen shows: the scene, the map and the heroine, each visible panel
-// with its labels and buttons, the sounds started and the log lines since the last print.
+// The start: prints what the screen shows: the scene, the map, the heroine, the chasers and the
+// blocks, each visible panel with its labels, pictures and buttons, the sounds started and the log
+// lines since the last print.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -25,6 +26,14 @@ namespace GameHost
 			}
 			text.AppendLine();
 			text.Append(MonsterPrefabs.Describe());
+			foreach (GameObject go in EngineHost.Objects)
+			{
+				csMoveableObject block = go.GetComponent<csMoveableObject>();
+				if (block == null || block.mCurrentTile == null || !go.activeInHierarchy)
+					continue;
+				csTileInfo tile = block.mCurrentTile.GetComponent<csTileInfo>();
+				text.AppendLine("  block at " + tile.mTileIndexX + "," + tile.mTileIndexY);
+			}
 			GameObject uiRoot = GameObject.Find("UI Root");
 			if (uiRoot != null)
 			{
@@ -56,6 +65,9 @@ namespace GameHost
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.text != string.Empty)
 				_parts.Add("\"" + label.text + "\"");
+			UISprite sprite = go.GetComponent<UISprite>();
+			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+				_parts.Add("(" + sprite.spriteName + ")");
 			if (go.GetComponent<BoxCollider>() != null && Ui.IsButton(go))
 				_parts.Add("<" + go.name + (go.collider.enabled ? "" : " off") + ">");
 			for (int i = 0; i < _node.childCount; i++)

@@ -15,7 +15,20 @@ namespace GameHost
 			{ "TileMap_1_7_generated", _map => _map.AddComponent<csEventTileMap_1_7>() },
 			{ "TileMap_1_8_generated", _map => _map.AddComponent<csEventTileMap_1_8>() },
 			{ "TileMap_1_9_generated", Room_1_9 },
+			{ "TileMap_1_2_generated", Room_1_2 },
+			{ "TileMap_2_6_generated", Room_2_6 },
 			{ "TileMap_2_8_generated", Room_2_8 },
+			{ "TileMap_3_5_generated", Room_3_5 },
+			{ "TileMap_3_7_generated", _map => Put<csEvent_3_7_book>(_map, 6, 8) },
+			{ "TileMap_4_1_generated", _map => Put<csEvent_4_1_board>(_map, 5, 6) },
+			{ "TileMap_4_9_generated", Room_4_9 },
+			{ "TileMap_4_10_generated", Room_4_10 },
+			{ "TileMap_4_11_generated", Room_4_11 },
+			{ "TileMap_5_3_generated", Room_5_3 },
+			{ "TileMap_5_9_generated", Room_5_9 },
+			{ "TileMap_5_12_generated", Room_5_12 },
+			{ "TileMap_5_13_generated", Room_5_13 },
+			{ "TileMap_9_2_generated", _map => _map.AddComponent<csEventTileMap_9_2>() },
 		};
 
 		/// <summary>Puts the room's objects on the map _name, if it has any.</summary>
@@ -73,6 +86,50 @@ namespace GameHost
 			Put<csEvent_1_9_desk>(_map, 2, 13);
 		}
 
+		/// <summary>A door on an exit of the map that stays locked while the flag _key is unset.</summary>
+		private static GameObject LockedDoor(GameObject _map, int _x, int _y, string _key)
+		{
+			csItemHaveEvent door = Maps.Tile(_map, _x, _y).GetComponent<csItemHaveEvent>();
+			door.mEventKey = _key;
+			door.mEventCurrentInfo = "event_object_lock_door";
+			return door.gameObject;
+		}
+
+		/// <summary>The door to 1_13 (5, 3) opens with the key from 1_9's desk.</summary>
+		private static void Room_1_2(GameObject _map)
+		{
+			LockedDoor(_map, 5, 3, "Event_1_2_break").AddComponent<csEvent_1_2_lockdoor>();
+		}
+
+		/// <summary>The block puzzle: five blocks stand on row 7 (x 3 to 11), two below it at (13, 8)
+		/// and (15, 8); pushed up, all seven are on row 7 in order of x and the door to 2_5 (8, 3)
+		/// opens.</summary>
+		private static void Room_2_6(GameObject _map)
+		{
+			csEventTileMap_2_6 room = _map.AddComponent<csEventTileMap_2_6>();
+			room.mDoorObject = LockedDoor(_map, 8, 3, "Event_2_6_Clear");
+			room.mMoveableObject1 = Block(_map, 3, 7, _map);
+			room.mMoveableObject2 = Block(_map, 5, 7, _map);
+			room.mMoveableObject3 = Block(_map, 7, 7, _map);
+			room.mMoveableObject4 = Block(_map, 9, 7, _map);
+			room.mMoveableObject5 = Block(_map, 11, 7, _map);
+			room.mMoveableObject6 = Block(_map, 13, 8, _map);
+			room.mMoveableObject7 = Block(_map, 15, 8, _map);
+		}
+
+		/// <summary>A block that she pushes by walking into it; _room hears each move.</summary>
+		private static GameObject Block(GameObject _map, int _x, int _y, GameObject _room = null)
+		{
+			GameObject tile = Maps.Tile(_map, _x, _y);
+			GameObject block = Sprite("Block", _map, _x, _y);
+			csMoveableObject moveable = block.AddComponent<csMoveableObject>();
+			moveable.mCurrentTile = tile;
+			moveable.mCurrentIndex = new Vector2(_x, _y);
+			moveable.mTileMapController = _room;
+			tile.GetComponent<csTileInfo>().mHaveMoveItem = block;
+			return block;
+		}
+
 		/// <summary>The doll game: the heroine comes in at (4, 23); the camera goes up to the tracking
 		/// object (4, 20), whose "tracking" clip shows the dolls and hands back at its end. The tiles
 		/// (3, 3) and (5, 3) open and (3, 21) and (5, 21) close once the small dolls have moved.</summary>
@@ -94,6 +151,120 @@ namespace GameHost
 			room.mTrackingObject = Sprite("Tracking", _map, 4, 20);
 			room.mTrackingObject.GetComponent<Animator>().DeclareClip("tracking", ("EndCameraTracking", 2f));
 			room.mTrackingObject.AddComponent<csEvent_2_8_camera>();
+		}
+
+		/// <summary>The curtain (5, 6) before the window, the flower (8, 6), the locked door to 3_1
+		/// (15, 7).</summary>
+		private static void Room_3_5(GameObject _map)
+		{
+			csEventTileMap_3_5 room = _map.AddComponent<csEventTileMap_3_5>();
+			room.mWindowObject = Sprite("Window", _map, 5, 5);
+			room.mLockDoorTile = LockedDoor(_map, 15, 7, "Event_3_5_Clear");
+			Put<csEvent_3_5_curtain>(_map, 5, 6).mTileController = room;
+			Put<csEvent_3_5_flower>(_map, 8, 6).mTileController = room;
+			room.mThroneObject = Sprite("Flower", _map, 8, 6);
+		}
+
+		/// <summary>The hammer's place (5, 6) and the stones above the room, whose "drop" clip drops
+		/// them one by one.</summary>
+		private static void Room_4_9(GameObject _map)
+		{
+			csEventTileMap_4_9 room = _map.AddComponent<csEventTileMap_4_9>();
+			room.mStoneObject = Sprite("Stones", _map, 5, 2);
+			room.mStoneObject.GetComponent<Animator>().DeclareClip("drop", ("StoneDrop1", 0.2f), ("StoneDrop2", 0.4f), ("StoneDrop3", 0.6f), ("StoneDrop4", 0.8f), ("StoneDrop5", 1f));
+			room.mStoneObject.AddComponent<csEvent_4_9_stoneListener>().mTileController = room;
+			csEvent_4_9_hammer hammer = Put<csEvent_4_9_hammer>(_map, 5, 6);
+			hammer.mTileController = room;
+			hammer.mShineObject = Sprite("Shine", _map, 5, 6);
+			room.mShineObject = hammer.mShineObject;
+		}
+
+		/// <summary>The bedroom of 4_10 and 4_11: the diary (5, 6), the bed (4, 5), the wardrobe (6, 5),
+		/// the key's place (5, 4), the devil by the door; its clips call the room back.</summary>
+		private static void Bedroom(GameObject _map, csEventTileMap_4_10 _room)
+		{
+			_room.mDevilObject = Sprite("Devil", _map, 6, 10);
+			Animator devil = _room.mDevilObject.GetComponent<Animator>();
+			devil.DeclareClip("first", ("EventChangeSpriteOrder", 0.3f), ("EventAnimationType1", 1f));
+			devil.DeclareClip("second", ("EventAnimationType2", 1.5f));
+			_room.mKeyObject = Maps.EventTile(_map, 5, 4);
+			_room.mKeyObject.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
+		}
+
+		private static void Room_4_10(GameObject _map)
+		{
+			csEventTileMap_4_10 room = _map.AddComponent<csEventTileMap_4_10>();
+			Bedroom(_map, room);
+			room.mDevilObject.AddComponent<csEvent_4_10_devil>().mTileController = room;
+			room.mKeyObject.AddComponent<csEvent_4_10_key>().mKeyObject = Sprite("Key", _map, 5, 4);
+			Put<csEvent_4_10_dairy>(_map, 5, 6);
+			Put<csEvent_4_10_underbed>(_map, 4, 5).mTileController = room;
+			Put<csEvent_4_10_wardrobe>(_map, 6, 5).mTileController = room;
+		}
+
+		private static void Room_4_11(GameObject _map)
+		{
+			csEventTileMap_4_11 room = _map.AddComponent<csEventTileMap_4_11>();
+			Bedroom(_map, room);
+			room.mDevilObject.AddComponent<csEvent_4_11_devil>().mTileController = room;
+			room.mKeyObject.AddComponent<csEvent_4_11_key>().mKeyObject = Sprite("Key", _map, 5, 4);
+			Put<csEvent_4_11_dairy>(_map, 5, 6);
+			Put<csEvent_4_11_underbed>(_map, 4, 5).mTileController = room;
+			Put<csEvent_4_11_wardrobe>(_map, 6, 5).mTileController = room;
+		}
+
+		/// <summary>A floor-5 room: the floor's shared monster comes with it.</summary>
+		private static T Floor5<T>(GameObject _map) where T : MonoBehaviour, new()
+		{
+			_map.AddComponent<csEventTileMap_5_MonsterController>();
+			return _map.AddComponent<T>();
+		}
+
+		/// <summary>The vines that take the rabbit, the ghost, the coloured pieces.</summary>
+		private static void Room_5_3(GameObject _map)
+		{
+			csEventTileMap_5_3 room = Floor5<csEventTileMap_5_3>(_map);
+			room.mMonsterKillObject = Sprite("Vine", _map, 12, 5);
+			room.mGhostAnimator = Sprite("Ghost", _map, 12, 4).GetComponent<Animator>();
+			room.mColorObject5 = Sprite("Color5", _map, 6, 2);
+			room.mColorObject6 = Sprite("Color6", _map, 18, 2);
+		}
+
+		/// <summary>The statue (9, 7) that breaks when pushed, the ring's place below it (9, 8).</summary>
+		private static void Room_5_9(GameObject _map)
+		{
+			csEventTileMap_5_9 room = Floor5<csEventTileMap_5_9>(_map);
+			room.mGargoylObject = Block(_map, 9, 7);
+			csEvent_5_9_gargoyl gargoyl = room.mGargoylObject.AddComponent<csEvent_5_9_gargoyl>();
+			gargoyl.mMoveableScript = room.mGargoylObject.GetComponent<csMoveableObject>();
+			gargoyl.mTileController = room;
+			csEvent_5_9_ring ring = Put<csEvent_5_9_ring>(_map, 9, 8);
+			ring.mTileController = room;
+			room.mRingObject = Sprite("Ring", _map, 9, 8);
+		}
+
+		/// <summary>The garden: the tree amid its four flowers on row 11 (x 10 to 14).</summary>
+		private static void Room_5_12(GameObject _map)
+		{
+			Floor5<csEventTileMap_5_12>(_map);
+			Put<csEvent_5_12_flower_a>(_map, 10, 11);
+			Put<csEvent_5_12_flower_b>(_map, 11, 11);
+			Put<csEvent_5_12_tree>(_map, 12, 11);
+			Put<csEvent_5_12_flower_c>(_map, 13, 11);
+			Put<csEvent_5_12_flower_d>(_map, 14, 11);
+		}
+
+		/// <summary>The devil, the coloured pieces and the doors to 5_14 (10, 13), (11, 13).</summary>
+		private static void Room_5_13(GameObject _map)
+		{
+			csEventTileMap_5_13 room = Floor5<csEventTileMap_5_13>(_map);
+			room.mDevilObject = Sprite("Devil", _map, 10, 8);
+			room.mColorObject5 = Sprite("Color5", _map, 4, 2);
+			room.mColorObject6 = Sprite("Color6", _map, 8, 2);
+			room.mColorObject7 = Sprite("Color7", _map, 12, 2);
+			room.mColorObject12 = Sprite("Color12", _map, 16, 2);
+			room.mEventDoorTile1 = Maps.Tile(_map, 10, 13);
+			room.mEventDoorTile2 = Maps.Tile(_map, 11, 13);
 		}
 	}
 }

@@ -5,9 +5,8 @@ using GameHost;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Monsters through the start's play scene: the placeholder maps, with the room scripts
-/// (and the objects they bind) that the map assets would carry.</summary>
-public class MonsterTests : World
+/// <summary>Monsters through the start's play scene and rooms.</summary>
+public class MonsterTests : PlayWorld
 {
 	private csPlayGameController mPlay;
 	private csCharacterController mHeroine;
@@ -16,33 +15,13 @@ public class MonsterTests : World
 	/// fade in (the room has had SettingDoneListener).</summary>
 	private void Open(string _map, int _x, int _y, params string[] _flags)
 	{
-		csGameInfoController data = new GameObject("Data").AddComponent<csGameInfoController>();
-		for (int i = 0; i < _flags.Length; i += 2)
-			data.SetStringData(_flags[i], _flags[i + 1]);
-		data.SaveData("0", _map, _x.ToString(), _y.ToString());
-		data.LoadData("0");
-		EngineHost.LoadScene(PlayScene.Name);
-		mPlay = GameObject.Find("PlayGameController").GetComponent<csPlayGameController>();
-		mHeroine = mPlay.mPlayerObject.GetComponent<csCharacterController>();
-		EngineHost.Run(0.7f);
-	}
-
-	private static void Room(string _map, Action<GameObject> _build)
-	{
-		EngineHost.RegisterPrefab(_map, () =>
+		Open(_map, _x, _y, _info =>
 		{
-			GameObject map = Maps.Build(_map);
-			map.AddComponent<csEventTileMap_5_MonsterController>();
-			_build(map);
-			return map;
-		});
-	}
-
-	private static GameObject Child(GameObject _map, string _name)
-	{
-		GameObject go = Ui.Make(_name, _map.transform);
-		go.AddComponent<Animator>();
-		return go;
+			for (int i = 0; i < _flags.Length; i += 2)
+				_info.SetStringData(_flags[i], _flags[i + 1]);
+		}, 0.7f);
+		mPlay = Play;
+		mHeroine = Heroine;
 	}
 
 	private static List<GameObject> Monsters(string _name)
@@ -71,37 +50,11 @@ public class MonsterTests : World
 		return mPlay.mMapContainer.GetComponent<csTileController>().GetGameObjectIndex(_x, _y).transform.position;
 	}
 
-	public MonsterTests()
-	{
-		Scenes.RegisterAll();
-		Room("TileMap_5_12_generated", _map => _map.AddComponent<csEventTileMap_5_12>());
-		Room("TileMap_5_13_generated", _map =>
-		{
-			csEventTileMap_5_13 room = _map.AddComponent<csEventTileMap_5_13>();
-			room.mDevilObject = Child(_map, "Devil");
-			room.mColorObject5 = Child(_map, "Color5");
-			room.mColorObject6 = Child(_map, "Color6");
-			room.mColorObject7 = Child(_map, "Color7");
-			room.mColorObject12 = Child(_map, "Color12");
-		});
-		Room("TileMap_5_3_generated", _map =>
-		{
-			csEventTileMap_5_3 room = _map.AddComponent<csEventTileMap_5_3>();
-			room.mMonsterKillObject = Child(_map, "Vine");
-			room.mGhostAnimator = Child(_map, "Ghost").GetComponent<Animator>();
-			room.mColorObject5 = Child(_map, "Color5");
-			room.mColorObject6 = Child(_map, "Color6");
-		});
-	}
-
 	[Fact]
 	public void AChaserGoesRoundTheWallToTheHeroineAndTheGameOverPanelFollows()
 	{
 		Open("TileMap_5_12_generated", 12, 9, "Event_5_12_isMonster_Wait", "Y");
-		csTileController tiles = mPlay.mMapContainer.GetComponent<csTileController>();
-		for (int x = 10; x <= 14; x++)
-			tiles.GetGameObjectIndex(x, 11).GetComponent<csTileInfo>().mEnableMove = false;
-
+		// The tree and its flowers stand on row 11 between her and the plant.
 		mPlay.mMapContainer.SendMessage("ReceiveEventMessage", "CreateMonster");
 		GameObject plant = WaitFor("Monster_plants_Base");
 		csMonsterNav nav = plant.GetComponent<csMonsterNav>();

@@ -4,12 +4,6 @@ using Xunit;
 
 public class PlayTests : PlayWorld
 {
-	public class RoomRecorder : MonoBehaviour
-	{
-		public int mSettingDone;
-		public void SettingDoneListener() { mSettingDone++; }
-	}
-
 	[Fact]
 	public void ThePadWalksTileByTileAndABlockedTileStopsHer()
 	{
@@ -25,40 +19,27 @@ public class PlayTests : PlayWorld
 	[Fact]
 	public void ALockedDoorSpeaksTheKeyOpensItAndTheExitLeadsToTheLinkedMap()
 	{
-		EngineHost.RegisterPrefab("TileMap_1_2_generated", () =>
-		{
-			GameObject map = Maps.Build("TileMap_1_2_generated");
-			map.AddComponent<RoomRecorder>();
-			return map;
-		});
-		NewGame();
-		GameObject door = Maps.Tile(Play.mMapContainer, 0, 6);
-		csItemHaveEvent doorEvent = door.GetComponent<csItemHaveEvent>();
-		doorEvent.mEventKey = "Event_1_2_break";
-		doorEvent.mEventCurrentInfo = "event_door_locked";
-		door.AddComponent<csEvent_1_2_lockdoor>();
-		EngineHost.Step();
+		// 1_2's door to 1_13, from the tile below it.
+		Open("TileMap_1_2_generated", 5, 4);
+		csItemHaveEvent doorEvent = Maps.Tile(Play.mMapContainer, 5, 3).GetComponent<csItemHaveEvent>();
 		Assert.Equal("LOCK", doorEvent.mEventState);
 
-		Walk("Down", 1);
-		Walk("Left", 8);
-		Assert.Equal(new Vector2(1, 6), Tile);
-		Assert.Equal("event_door_locked", MessageText);
+		Walk("Up", 1);
+		Assert.Equal(new Vector2(5, 4), Tile);
+		Assert.Equal("event_object_lock_door", MessageText);
 		Assert.Contains("sound_0_19_door_lock_already", AudioController.Played);
 		CloseMessages();
-		Assert.Equal("TileMap_1_1_generated", Play.mCurrentMapString);
+		Assert.Equal("TileMap_1_2_generated", Play.mCurrentMapString);
 
 		Info.AddItemCount("item_1_9_key", "1");
-		Tap("InventoryButton");
-		Tap("SelectBtnItem", 0);
+		Use("item_1_9_key");
 		Assert.Equal("UNLOCK", doorEvent.mEventState);
 		Assert.Equal("0", Info.ItemCount("item_1_9_key"));
 
-		Walk("Left", 1);
+		Walk("Up", 1);
 		EngineHost.Run(2f);
-		Assert.Equal("TileMap_1_2_generated", Play.mCurrentMapString);
-		Assert.Equal(new Vector2(9, 5), Tile);
-		Assert.Equal(1, Play.mMapContainer.GetComponent<RoomRecorder>().mSettingDone);
+		Assert.Equal("TileMap_1_13_generated", Play.mCurrentMapString);
+		Assert.Equal(new Vector2(1, 9), Tile);
 		Assert.True(GameObject.Find("KeyPad").collider.enabled);
 	}
 
@@ -102,23 +83,27 @@ public class PlayTests : PlayWorld
 	}
 
 	[Fact]
-	public void SheMovesABlockByWalkingIntoIt()
+	public void PushedIntoOrderOnRow7The2_6BlocksOpenTheDoor()
 	{
-		NewGame();
-		GameObject tile = Maps.Tile(Play.mMapContainer, 6, 5);
-		GameObject block = new GameObject("Block");
-		block.transform.parent = Play.mMapContainer.transform;
-		block.transform.position = tile.transform.position;
-		csMoveableObject moveable = block.AddComponent<csMoveableObject>();
-		moveable.mCurrentTile = tile;
-		tile.GetComponent<csTileInfo>().mHaveMoveItem = block;
+		// She comes in from 2_2 at (19,7); the blocks 6 and 7 wait below row 7 at (13,8) and (15,8).
+		Open("TileMap_2_6_generated", 19, 7);
+		csEventTileMap_2_6 room = Play.mMapContainer.GetComponent<csEventTileMap_2_6>();
+		csMoveableObject block7 = room.mMoveableObject7.GetComponent<csMoveableObject>();
+		Walk("Down", 2);
+		Walk("Left", 4);
+		Walk("Up", 1);
+		Assert.Equal(new Vector2(15, 8), Tile);
+		Assert.Equal(new Vector2(15, 7), block7.mCurrentIndex);
+		Assert.Equal(Maps.TilePosition(15, 7), room.mMoveableObject7.transform.position);
+		Assert.Same(room.mMoveableObject7, Maps.Tile(Play.mMapContainer, 15, 7).GetComponent<csTileInfo>().mHaveMoveItem);
+		Assert.Equal("LOCK", room.mDoorObject.GetComponent<csItemHaveEvent>().mEventState);
 
+		Walk("Down", 1);
 		Walk("Left", 2);
-		EngineHost.Run(2f);
-		Assert.Equal(new Vector2(6, 5), Tile);
-		Assert.Equal(new Vector2(5, 5), moveable.mCurrentIndex);
-		Assert.Equal(Maps.TilePosition(5, 5), block.transform.position);
-		Assert.Same(block, Maps.Tile(Play.mMapContainer, 5, 5).GetComponent<csTileInfo>().mHaveMoveItem);
+		Walk("Up", 1);
+		Assert.Equal("Y", Info.GetStringData("Event_2_6_Clear"));
+		Assert.Contains("sound_0_17_door_lock_open", AudioController.Played);
+		Assert.Equal("UNLOCK", room.mDoorObject.GetComponent<csItemHaveEvent>().mEventState);
 	}
 
 	[Fact]
@@ -178,17 +163,10 @@ public class PlayTests : PlayWorld
 	[Fact]
 	public void TheBookOpensWithItsKeyShowsItsStoryPagesAndAChoiceReachesTheRoomObject()
 	{
-		NewGame();
-		GameObject bookTile = Maps.EventTile(Play.mMapContainer, 9, 3);
-		bookTile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-		bookTile.AddComponent<csEvent_3_7_book>();
-		Walk("Right", 1);
-		Walk("Up", 1);
+		// 3_7's book (6,8); its key has no giver in this source, so the game holds it.
+		Open("TileMap_3_7_generated", 6, 9, _info => _info.AddItemCount("item_3_10_small_key", "1"));
 		Face("Up");
-
-		Info.AddItemCount("item_3_10_small_key", "1");
-		Tap("InventoryButton");
-		Tap("SelectBtnItem", 0);
+		Use("item_3_10_small_key");
 		Assert.Equal("Y", Info.GetStringData("Event_3_7_BookOpened"));
 		Assert.Equal("event_script_3_7_type_3", Play.mStoryPopup.mMessageContainer[0]);
 		for (int page = 0; page < 20 && GameObject.Find("PopupStory") != null; page++)
@@ -204,33 +182,5 @@ public class PlayTests : PlayWorld
 		EngineHost.Run(0.5f);
 		Assert.Equal("1", Info.ItemCount("item_3_7_music_box_clockwork"));
 		Assert.False(Info.ItemEnableGetState("item_3_7_music_box_clockwork"));
-	}
-
-	public class ConversationListener : MonoBehaviour
-	{
-		public string mTag;
-		public void MessagePopupCloseTag(string _tag) { mTag = _tag; }
-	}
-
-	[Fact]
-	public void AConversationShowsEachSpeakersNameAndPortraitThenAnswersItsTag()
-	{
-		NewGame();
-		ConversationListener listener = new GameObject("Listener").AddComponent<ConversationListener>();
-		System.Collections.Generic.List<ConversationData> lines = new System.Collections.Generic.List<ConversationData>();
-		lines.Add(new ConversationData { mUserType = "DOROCY_FRIGHT", mMessage = "first" });
-		lines.Add(new ConversationData { mUserType = "DEVIL", mMessage = "second" });
-		Play.ShowCharacterUserMessagePopup(lines, listener.gameObject, "CONV");
-		EngineHost.Run(1f);
-		Assert.Equal("Dorocy", Play.mPopupMessage.mCharName.text);
-		Assert.Equal("ui_gameplay_dorosi_fright", Play.mPopupMessage.mCharSprite.spriteName);
-		Assert.Equal("first", Play.mPopupMessage.mCharLabel.text);
-		Tap("PopupMessage");
-		EngineHost.Run(1f);
-		Assert.Equal("Devil", Play.mPopupMessage.mCharName.text);
-		Assert.Equal("second", Play.mPopupMessage.mCharLabel.text);
-		Tap("PopupMessage");
-		Assert.Equal("CONV", listener.mTag);
-		Assert.NotNull(GameObject.Find("KeyPad"));
 	}
 }

@@ -1,14 +1,24 @@
 using System;
+using System.Linq;
 using GameHost;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start's scenes, opened as the program opens them, and the moves a player makes.</summary>
+/// <summary>The start's scenes and rooms, opened as the program opens them, and the moves a player
+/// makes. No callback may fail on the way.</summary>
 public abstract class PlayWorld : World
 {
 	protected PlayWorld()
 	{
 		Scenes.RegisterAll();
+	}
+
+	public override void Dispose()
+	{
+		// The title's lives refresh fails on the closed port that stands for the server.
+		string[] failures = EngineHost.Log.Where(l => l.StartsWith("Exception") && !l.Contains("csHeartInfoManager.coroutine")).ToArray();
+		base.Dispose();
+		Assert.Empty(failures);
 	}
 
 	protected csPlayGameController Play
@@ -38,6 +48,19 @@ public abstract class PlayWorld : World
 		EngineHost.Run(0.5f);
 		Tap("NewGameButton");
 		EngineHost.Run(4f);
+	}
+
+	/// <summary>The play scene on the start's map _map, the heroine at (_x, _y), in a game whose flags
+	/// and items _game sets; run for _seconds.</summary>
+	protected void Open(string _map, int _x, int _y, Action<csGameInfoController> _game = null, float _seconds = 2f)
+	{
+		csGameInfoController setup = new GameObject("Setup").AddComponent<csGameInfoController>();
+		setup.NewGameData();
+		_game?.Invoke(setup);
+		setup.SaveData("0", _map, _x.ToString(), _y.ToString());
+		setup.LoadData("0");
+		EngineHost.LoadScene(PlayScene.Name);
+		EngineHost.Run(_seconds);
 	}
 
 	protected void Tap(string _name, int _nth = 0)
@@ -86,8 +109,45 @@ public abstract class PlayWorld : World
 		}
 	}
 
+	/// <summary>Reads the shown message (a tap finishes its typing), then a tap goes on to the next
+	/// one or closes the popup.</summary>
+	protected void CloseMessage(string _expected)
+	{
+		EngineHost.Run(0.5f);
+		csPopupMessage popup = Play.mPopupMessage;
+		Assert.True(popup.gameObject.activeSelf, "no message shown");
+		UILabel label = popup.mCharMode ? popup.mCharLabel : popup.mMessageLabel;
+		if (label.text != popup.mMessageContainer[0])
+			Tap("PopupMessage");
+		Assert.Equal(_expected, label.text);
+		Tap("PopupMessage");
+	}
+
 	protected string MessageText
 	{
 		get { return Play.mPopupMessage.mMessageContainer.Count > 0 ? Play.mPopupMessage.mMessageContainer[0] : null; }
+	}
+
+	protected void Examine()
+	{
+		Tap("ActionButton");
+	}
+
+	protected void Choose(int _row)
+	{
+		Assert.True(Play.mPopupSelectAction.gameObject.activeSelf, "no choice shown");
+		Tap("SelectBtnItem", _row);
+	}
+
+	/// <summary>Uses an owned item on the faced object.</summary>
+	protected void Use(string _item)
+	{
+		Tap("InventoryButton");
+		Choose(Info.GetItemList().IndexOf(_item));
+	}
+
+	protected static Animator Ani(GameObject _object)
+	{
+		return _object.GetComponent<Animator>();
 	}
 }

@@ -59,12 +59,6 @@ public class TitleTests : PlayWorld
 	[Fact]
 	public void AnEndingLandsOnTheTitleInEndingMode()
 	{
-		EngineHost.RegisterPrefab("TileMap_9_2_generated", () =>
-		{
-			GameObject map = Maps.Build("TileMap_9_2_generated");
-			map.AddComponent<csEventTileMap_9_2>();
-			return map;
-		});
 		NewGame();
 		Dictionary<string, string> ending = new Dictionary<string, string>();
 		ending["NAME"] = "TileMap_9_2_generated";
