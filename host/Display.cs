@@ -22,7 +22,10 @@ namespace GameHost
 			if (play != null && play.mPlayerObject != null)
 			{
 				csCharacterController heroine = play.mPlayerObject.GetComponent<csCharacterController>();
-				text.Append(" | map " + play.mCurrentMapString + " | heroine at " + heroine.mCurrentIndex.x + "," + heroine.mCurrentIndex.y + " facing " + heroine.mCharacterDirection);
+				text.Append(" | map " + play.mCurrentMapString + " | heroine at " + heroine.mCurrentIndex.x + "," + heroine.mCurrentIndex.y + " facing " + heroine.mCharacterDirection + (heroine.gameObject.activeSelf ? "" : " (hidden)"));
+				GameObject shown = play.mPlayerCamera.GetComponent<csCameraTracking>().mTargetObject;
+				if (shown != null && shown != play.mPlayerObject)
+					text.Append(" | camera on " + shown.name);
 			}
 			text.AppendLine();
 			text.Append(MonsterPrefabs.Describe());

@@ -34,17 +34,26 @@ namespace GameHost
 			return root;
 		}
 
-		/// <summary>A line for each chaser on the screen: "monster NAME at x,y".</summary>
+		/// <summary>A line for each chaser on the screen, "monster NAME at x,y", and for each figure
+		/// that walks a scripted way, "NAME at x,y".</summary>
 		public static string Describe()
 		{
 			StringBuilder text = new StringBuilder();
 			foreach (GameObject go in EngineHost.Objects)
 			{
 				csMonsterNav nav = go.GetComponent<csMonsterNav>();
-				if (nav == null || nav.mCurrentTile == null || !go.activeInHierarchy)
+				if (!go.activeInHierarchy)
 					continue;
-				csTileInfo tile = nav.mCurrentTile.GetComponent<csTileInfo>();
-				text.AppendLine("  monster " + go.name + " at " + tile.mTileIndexX + "," + tile.mTileIndexY);
+				if (nav != null && nav.mCurrentTile != null)
+				{
+					csTileInfo tile = nav.mCurrentTile.GetComponent<csTileInfo>();
+					text.AppendLine("  monster " + go.name + " at " + tile.mTileIndexX + "," + tile.mTileIndexY);
+				}
+				else if (go.GetComponent<csMonsterNavAni>() != null)
+				{
+					Vector3 position = go.transform.position;
+					text.AppendLine("  " + go.name + " at " + ((int)System.Math.Round(position.x) - 1) + "," + (-(int)System.Math.Round(position.y) - 1));
+				}
 			}
 			return text.ToString();
 		}

@@ -26,8 +26,12 @@ namespace GameHost
 			{ "TileMap_4_11_generated", Room_4_11 },
 			{ "TileMap_5_3_generated", Room_5_3 },
 			{ "TileMap_5_9_generated", Room_5_9 },
+			{ "TileMap_5_10_generated", Room_5_10 },
 			{ "TileMap_5_12_generated", Room_5_12 },
 			{ "TileMap_5_13_generated", Room_5_13 },
+			{ "TileMap_8_1_generated", _map => _map.AddComponent<csEventTileMap_8_1>().mBedObject = Sprite("Bed", _map, 10, 8) },
+			{ "TileMap_8_3_generated", Room_8_3 },
+			{ "TileMap_8_4_generated", Room_8_4 },
 			{ "TileMap_9_2_generated", _map => _map.AddComponent<csEventTileMap_9_2>() },
 		};
 
@@ -265,6 +269,52 @@ namespace GameHost
 			room.mColorObject12 = Sprite("Color12", _map, 16, 2);
 			room.mEventDoorTile1 = Maps.Tile(_map, 10, 13);
 			room.mEventDoorTile2 = Maps.Tile(_map, 11, 13);
+		}
+
+		/// <summary>The cut-scene room: the devil (7, 6), whom the camera shows; the end of its "first"
+		/// clip starts her walk, the end of its "second" the last conversation.</summary>
+		private static void Room_5_10(GameObject _map)
+		{
+			csEventTileMap_5_10 room = Floor5<csEventTileMap_5_10>(_map);
+			room.mDevilObject = Sprite("Devil", _map, 7, 6);
+			room.mDevilObject.GetComponent<Animator>().DeclareClip("first", ("FirstAnimationDone", 3f));
+			room.mDevilObject.GetComponent<Animator>().DeclareClip("second", ("SecondAnimationDone", 2f));
+			room.mDevilObject.AddComponent<csEvent_2_8_camera>();
+			room.mDevilObject.AddComponent<csEvent_5_10_devil>().mTileController = room;
+		}
+
+		/// <summary>The ending tiles (4 to 6, 10) before the way out: stepping on one starts the
+		/// ending.</summary>
+		private static void Room_8_3(GameObject _map)
+		{
+			_map.AddComponent<csEventTileMap_8_3>();
+			for (int x = 4; x <= 6; x++)
+			{
+				GameObject tile = Maps.Tile(_map, x, 10);
+				tile.GetComponent<csTileInfo>().mHaveEvent = true;
+				tile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
+				csEventPassTile pass = tile.AddComponent<csEventPassTile>();
+				pass.mTileController = _map;
+				pass.mTileMessage = "Event_Ending";
+			}
+		}
+
+		/// <summary>The reunion: she comes in at (23, 8); the father (19, 6), the mother (17, 8) and
+		/// the maid (12, 5) come to her, then all leave by (1, 8).</summary>
+		private static void Room_8_4(GameObject _map)
+		{
+			csEventTileMap_8_4 room = _map.AddComponent<csEventTileMap_8_4>();
+			room.mDadController = Walker("Father", _map, 19, 6);
+			room.mMomController = Walker("Mother", _map, 17, 8);
+			room.mSlaveController = Walker("Maid", _map, 12, 5);
+		}
+
+		private static csMonsterNavAni Walker(string _name, GameObject _map, int _x, int _y)
+		{
+			GameObject go = Sprite(_name, _map, _x, _y);
+			csMonsterNavAni walker = go.AddComponent<csMonsterNavAni>();
+			walker.mAnimator = go.GetComponent<Animator>();
+			return walker;
 		}
 	}
 }

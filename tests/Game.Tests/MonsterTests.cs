@@ -82,7 +82,7 @@ public class MonsterTests : PlayWorld
 	}
 
 	[Fact]
-	public void TheScriptedRabbitWalksToItsTileAndItsTagCarriesTheRoomOn()
+	public void The5_3RabbitSceneShowsThe5_10CutSceneAndBringsHerBackWhereSheLeft()
 	{
 		Open("TileMap_5_3_generated", 14, 8, "Event_Floor_5_CurrentMonster", "MonsterRabbitBase");
 		GameObject rabbit = WaitFor("MonsterRabbitBase");
@@ -99,7 +99,27 @@ public class MonsterTests : PlayWorld
 		Assert.False(rabbit);
 		EngineHost.Run(2.5f);
 		Assert.Equal("TileMap_5_10_generated", mPlay.mCurrentMapString);
-		Assert.Equal("", mPlay.GetComponent<csGameInfoController>().GetStringData("Event_Floor_5_CurrentMonster"));
+		Assert.Equal("", Info.GetStringData("Event_Floor_5_CurrentMonster"));
+		GameObject devil = mPlay.mMapContainer.GetComponent<csEventTileMap_5_10>().mDevilObject;
+		Animator devilAnimator = Ani(devil);
+		Assert.Same(devil, mPlay.mPlayerCamera.GetComponent<csCameraTracking>().mTargetObject);
+
+		// Her walks, each of several tiles, end where each conversation begins.
+		List<Vector2> talks = new List<Vector2>();
+		for (int i = 0; i < 1200 && mPlay.mCurrentMapString == "TileMap_5_10_generated"; i++)
+		{
+			EngineHost.Step();
+			if (Ui.Tap("PopupMessage") == null && (talks.Count == 0 || talks[talks.Count - 1] != mHeroine.mCurrentIndex))
+				talks.Add(mHeroine.mCurrentIndex);
+		}
+		Assert.Equal(new[] { new Vector2(8, 8), new Vector2(6, 6) }, talks);
+		Assert.Equal(new[] { "first", "second" }, devilAnimator.Triggers.Where(_t => _t != "default"));
+		Assert.Equal("N", Info.GetStringData("Event_5_10_AnimationMode"));
+
+		EngineHost.Run(1f);
+		Assert.Equal("TileMap_5_3_generated", mPlay.mCurrentMapString);
+		Assert.Equal(new Vector2(14, 8), mHeroine.mCurrentIndex);
+		Assert.Equal("event_script_5_3_type_1", mPlay.mPopupMessage.mMessageContainer[0]);
 	}
 
 	[Fact]

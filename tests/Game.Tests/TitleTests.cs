@@ -57,22 +57,33 @@ public class TitleTests : PlayWorld
 	}
 
 	[Fact]
-	public void AnEndingLandsOnTheTitleInEndingMode()
+	public void TheEndingFrom8_3sTilePlaysThroughItsRoomsToTheTitleInEndingMode()
 	{
-		NewGame();
-		Dictionary<string, string> ending = new Dictionary<string, string>();
-		ending["NAME"] = "TileMap_9_2_generated";
-		ending["UserCurrentMapPosX"] = "5";
-		ending["UserCurrentMapPosY"] = "5";
-		ending["UserCurrentMapDirection"] = "DOWN";
-		Play.TempMoveMap(ending);
-		for (int i = 0; i < 60 && EngineHost.CurrentScene == PlayScene.Name; i++)
+		// The true ending's flags are set; the way out of 8_3 begins at (5,10).
+		Open("TileMap_8_3_generated", 5, 9, _info =>
 		{
+			_info.SetStringData("Event_Ending_TrueType1", "Y");
+			_info.SetStringData("Event_Ending_TrueType2", "Y");
+		});
+		Walk("Down", 1);
+		Assert.Equal(LO.SysString("sys_event_script_type_1"), Play.mBlackCoverUnderUI.mLabelObject.GetComponent<UILabel>().text);
+
+		List<string> maps = new List<string>();
+		List<string> speakers = new List<string>();
+		for (int i = 0; i < 400 && EngineHost.CurrentScene == PlayScene.Name; i++)
+		{
+			if (!maps.Contains(Play.mCurrentMapString))
+				maps.Add(Play.mCurrentMapString);
 			EngineHost.Run(0.5f);
+			if (GameObject.Find("PopupMessage") != null && Play.mPopupMessage.mCharMode && !speakers.Contains(Play.mPopupMessage.mCharName.text))
+				speakers.Add(Play.mPopupMessage.mCharName.text);
 			Ui.Tap("PopupMessage");
 		}
 		EngineHost.Run(0.5f);
+		Assert.Equal(new[] { "TileMap_8_3_generated", "TileMap_8_1_generated", "TileMap_8_4_generated", "TileMap_9_2_generated" }, maps);
+		Assert.Equal(new[] { "Dorocy", "Father", "Mother", "Maid" }, speakers);
 		Assert.Equal(TitleScene.Name, EngineHost.CurrentScene);
+		Assert.Equal("Y", csPlayerSecure.GetInstance().GetString("Event_Ending_Type_Done_Normal"));
 		Assert.Equal("Y", csPlayerSecure.GetInstance().GetString("Event_Ending_Type_Done_Real"));
 		Assert.NotNull(GameObject.Find("EndingLabel"));
 		Assert.Equal(string.Empty, csPlayerSecure.GetInstance().GetString("IS_ENDING_MAIN_MODE"));
