@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace GameHost
 {
-	public static class Rooms
+	public static partial class Rooms
 	{
 		private static readonly Dictionary<string, Action<GameObject>> mLayouts = new Dictionary<string, Action<GameObject>>
 		{

@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Room puzzles, grouped by room: each test opens the play scene on the start's map of the
 /// room, in a game with the flags and items it needs, then plays through the heroine's buttons and the
 /// popups.</summary>
-public class RoomTests : PlayWorld
+public partial class RoomTests : PlayWorld
 {
 	GameObject Map
 	{
