@@ -18,6 +18,13 @@ namespace GameHost
 			{ "TileMap_1_2_generated", Room_1_2 },
 			{ "TileMap_2_6_generated", Room_2_6 },
 			{ "TileMap_2_8_generated", Room_2_8 },
+			{ "TileMap_2_1_generated", Room_2_1 },
+			{ "TileMap_2_2_generated", Room_2_2 },
+			{ "TileMap_2_3_generated", Room_2_3 },
+			{ "TileMap_2_4_generated", Room_2_4 },
+			{ "TileMap_2_5_generated", Room_2_5 },
+			{ "TileMap_2_7_generated", Room_2_7 },
+			{ "TileMap_2_10_generated", Room_2_10 },
 			{ "TileMap_3_5_generated", Room_3_5 },
 			{ "TileMap_3_7_generated", _map => Put<csEvent_3_7_book>(_map, 6, 8) },
 			{ "TileMap_4_1_generated", _map => Put<csEvent_4_1_board>(_map, 5, 6) },
@@ -107,7 +114,7 @@ namespace GameHost
 
 		/// <summary>The block puzzle: five blocks stand on row 7 (x 3 to 11), two below it at (13, 8)
 		/// and (15, 8); pushed up, all seven are on row 7 in order of x and the door to 2_5 (8, 3)
-		/// opens.</summary>
+		/// opens. The statue (19, 5) tells its long story.</summary>
 		private static void Room_2_6(GameObject _map)
 		{
 			csEventTileMap_2_6 room = _map.AddComponent<csEventTileMap_2_6>();
@@ -119,6 +126,7 @@ namespace GameHost
 			room.mMoveableObject5 = Block(_map, 11, 7, _map);
 			room.mMoveableObject6 = Block(_map, 13, 8, _map);
 			room.mMoveableObject7 = Block(_map, 15, 8, _map);
+			Put<csEvent_2_6_long_desc>(_map, 19, 5);
 		}
 
 		/// <summary>A block that she pushes by walking into it; _room hears each move.</summary>
