@@ -25,8 +25,15 @@ namespace GameHost
 			{ "TileMap_4_10_generated", Room_4_10 },
 			{ "TileMap_4_11_generated", Room_4_11 },
 			{ "TileMap_5_3_generated", Room_5_3 },
+			{ "TileMap_5_1_generated", Room_5_1 },
+			{ "TileMap_5_2_generated", Room_5_2 },
+			{ "TileMap_5_4_generated", Room_5_4 },
+			{ "TileMap_5_5_generated", Room_5_5 },
 			{ "TileMap_5_9_generated", Room_5_9 },
 			{ "TileMap_5_10_generated", Room_5_10 },
+			{ "TileMap_5_11_generated", Room_5_11 },
+			{ "TileMap_5_14_generated", Room_5_14 },
+			{ "TileMap_5_15_generated", Room_5_15 },
 			{ "TileMap_5_12_generated", Room_5_12 },
 			{ "TileMap_5_13_generated", Room_5_13 },
 			{ "TileMap_8_1_generated", _map => _map.AddComponent<csEventTileMap_8_1>().mBedObject = Sprite("Bed", _map, 10, 8) },
@@ -224,7 +231,7 @@ namespace GameHost
 			return _map.AddComponent<T>();
 		}
 
-		/// <summary>The vines that take the rabbit, the ghost, the coloured pieces.</summary>
+		/// <summary>The vines that take the rabbit, the ghost, the coloured pieces, the tree (20, 6).</summary>
 		private static void Room_5_3(GameObject _map)
 		{
 			csEventTileMap_5_3 room = Floor5<csEventTileMap_5_3>(_map);
@@ -232,6 +239,7 @@ namespace GameHost
 			room.mGhostAnimator = Sprite("Ghost", _map, 12, 4).GetComponent<Animator>();
 			room.mColorObject5 = Sprite("Color5", _map, 6, 2);
 			room.mColorObject6 = Sprite("Color6", _map, 18, 2);
+			Put<csEvent_5_3_tree>(_map, 20, 6);
 		}
 
 		/// <summary>The statue (9, 7) that breaks when pushed, the ring's place below it (9, 8).</summary>
@@ -247,7 +255,8 @@ namespace GameHost
 			room.mRingObject = Sprite("Ring", _map, 9, 8);
 		}
 
-		/// <summary>The garden: the tree amid its four flowers on row 11 (x 10 to 14).</summary>
+		/// <summary>The garden: the tree amid its four flowers on row 11 (x 10 to 14); the tile inside the
+		/// door (1, 7) wakes the plant once the tree has answered.</summary>
 		private static void Room_5_12(GameObject _map)
 		{
 			Floor5<csEventTileMap_5_12>(_map);
@@ -256,6 +265,7 @@ namespace GameHost
 			Put<csEvent_5_12_tree>(_map, 12, 11);
 			Put<csEvent_5_12_flower_c>(_map, 13, 11);
 			Put<csEvent_5_12_flower_d>(_map, 14, 11);
+			PassTile(_map, 1, 7, "CreateMonster");
 		}
 
 		/// <summary>The devil, the coloured pieces and the doors to 5_14 (10, 13), (11, 13).</summary>
@@ -272,7 +282,8 @@ namespace GameHost
 		}
 
 		/// <summary>The cut-scene room: the devil (7, 6), whom the camera shows; the end of its "first"
-		/// clip starts her walk, the end of its "second" the last conversation.</summary>
+		/// clip starts her walk, the end of its "second" the last conversation. The book (10, 12) with
+		/// the cutter, the sack (7, 12) that the cutter opens.</summary>
 		private static void Room_5_10(GameObject _map)
 		{
 			csEventTileMap_5_10 room = Floor5<csEventTileMap_5_10>(_map);
@@ -281,6 +292,8 @@ namespace GameHost
 			room.mDevilObject.GetComponent<Animator>().DeclareClip("second", ("SecondAnimationDone", 2f));
 			room.mDevilObject.AddComponent<csEvent_2_8_camera>();
 			room.mDevilObject.AddComponent<csEvent_5_10_devil>().mTileController = room;
+			Put<csEvent_5_10_book>(_map, 10, 12);
+			Put<csEvent_5_10_pocket>(_map, 7, 12).mTileController = room;
 		}
 
 		/// <summary>The ending tiles (4 to 6, 10) before the way out: stepping on one starts the
