@@ -26,8 +26,16 @@ namespace GameHost
 			{ "TileMap_2_7_generated", Room_2_7 },
 			{ "TileMap_2_10_generated", Room_2_10 },
 			{ "TileMap_3_5_generated", Room_3_5 },
-			{ "TileMap_3_7_generated", _map => Put<csEvent_3_7_book>(_map, 6, 8) },
+			{ "TileMap_3_1_generated", _map => _map.AddComponent<csEventTileMap_3_1>() },
+			{ "TileMap_3_2_generated", Room_3_2 },
+			{ "TileMap_3_4_generated", _map => Put<csEvent_3_4_dresser>(_map, 4, 4) },
+			{ "TileMap_3_7_generated", Room_3_7 },
+			{ "TileMap_3_8_generated", Room_3_8 },
+			{ "TileMap_3_10_generated", _map => _map.AddComponent<csEventTileMap_3_10>() },
+			{ "TileMap_3_11_generated", _map => _map.AddComponent<csEventTileMap_3_11>() },
 			{ "TileMap_4_1_generated", _map => Put<csEvent_4_1_board>(_map, 5, 6) },
+			{ "TileMap_4_7_generated", _map => Put<csEvent_4_7_dairy>(_map, 4, 8) },
+			{ "TileMap_4_8_generated", Room_4_8 },
 			{ "TileMap_4_9_generated", Room_4_9 },
 			{ "TileMap_4_10_generated", Room_4_10 },
 			{ "TileMap_4_11_generated", Room_4_11 },
@@ -46,6 +54,7 @@ namespace GameHost
 			{ "TileMap_8_1_generated", _map => _map.AddComponent<csEventTileMap_8_1>().mBedObject = Sprite("Bed", _map, 10, 8) },
 			{ "TileMap_8_3_generated", Room_8_3 },
 			{ "TileMap_8_4_generated", Room_8_4 },
+			{ "TileMap_9_1_generated", Room_9_1 },
 			{ "TileMap_9_2_generated", _map => _map.AddComponent<csEventTileMap_9_2>() },
 		};
 
@@ -310,14 +319,19 @@ namespace GameHost
 		{
 			_map.AddComponent<csEventTileMap_8_3>();
 			for (int x = 4; x <= 6; x++)
-			{
-				GameObject tile = Maps.Tile(_map, x, 10);
-				tile.GetComponent<csTileInfo>().mHaveEvent = true;
-				tile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-				csEventPassTile pass = tile.AddComponent<csEventPassTile>();
-				pass.mTileController = _map;
-				pass.mTileMessage = "Event_Ending";
-			}
+				PassTile(_map, x, 10, "Event_Ending");
+		}
+
+		/// <summary>A walkable tile that sends _message to the room script on _map when she steps on
+		/// it.</summary>
+		public static void PassTile(GameObject _map, int _x, int _y, string _message)
+		{
+			GameObject tile = Maps.Tile(_map, _x, _y);
+			tile.GetComponent<csTileInfo>().mHaveEvent = true;
+			tile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
+			csEventPassTile pass = tile.AddComponent<csEventPassTile>();
+			pass.mTileController = _map;
+			pass.mTileMessage = _message;
 		}
 
 		/// <summary>The reunion: she comes in at (23, 8); the father (19, 6), the mother (17, 8) and

@@ -50,24 +50,13 @@ namespace GameHost
 				picture.mMessagePrev = "event_script_2_3_type_" + (2 * i + 1);
 				picture.mMessageNext = "event_script_2_3_type_" + (2 * i + 2);
 			}
-			PassTileTo(_map, 16, 4, "KillShort");
+			PassTile(_map, 16, 4, "KillShort");
 			for (int y = 4; y <= 7; y++)
 			{
-				PassTileTo(_map, 20, y, "DropBook");
+				PassTile(_map, 20, y, "DropBook");
 				if (y > 4)
-					PassTileTo(_map, 16, y, "KillLong");
+					PassTile(_map, 16, y, "KillLong");
 			}
-		}
-
-		/// <summary>A walkable tile that tells the room _message when she steps on it.</summary>
-		private static void PassTileTo(GameObject _map, int _x, int _y, string _message)
-		{
-			GameObject tile = Maps.Tile(_map, _x, _y);
-			tile.GetComponent<csTileInfo>().mHaveEvent = true;
-			tile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-			csEventPassTile pass = tile.AddComponent<csEventPassTile>();
-			pass.mTileController = _map;
-			pass.mTileMessage = _message;
 		}
 
 		/// <summary>The gargoyle (4, 5) before the door from 2_3.</summary>

@@ -10,17 +10,6 @@ namespace GameHost
 		/// <summary>The flag that opens the bridge from 5_1 to 5_5 and the door from 5_2 to 5_6.</summary>
 		private const string Bridge = "Event_Unlock_switch_bridge";
 
-		/// <summary>A tile that sends _message to the room when she steps onto it.</summary>
-		private static void PassTile(GameObject _map, int _x, int _y, string _message)
-		{
-			GameObject tile = Maps.Tile(_map, _x, _y);
-			tile.GetComponent<csTileInfo>().mHaveEvent = true;
-			tile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-			csEventPassTile pass = tile.AddComponent<csEventPassTile>();
-			pass.mTileController = _map;
-			pass.mTileMessage = _message;
-		}
-
 		/// <summary>The room's coloured pieces (its fields mColorObjectN) side by side on row 2.</summary>
 		private static void Colours(MonoBehaviour _room, GameObject _map, params int[] _numbers)
 		{
