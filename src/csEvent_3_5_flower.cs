@@ -47,7 +47,7 @@ public class csEvent_3_5_flower : MonoBehaviour {
 		string lValue = mInfoController.GetStringData( "Event_3_5_FlowerState");
 
 		// Only a dead flower accepts the empty bottle and yields honey. This clears the room,
-		// flags the danger state for 3_6 and refreshes the locked door tile.
+		// flags the danger state for 3_10 and refreshes the locked door tile.
 		if ( lValue == "DIE"){
 
 			if ( _key == "item_3_4_empties"){
@@ -60,7 +60,7 @@ public class csEvent_3_5_flower : MonoBehaviour {
 				mPlayController.ShowMessagePopup(LO.String("event_script_3_5_type_11"), gameObject, "OPENDOOR");
 
 				mInfoController.SetStringData( "Event_3_5_Clear", "Y");
-				mInfoController.SetStringData( "Event_3_6_DangerState", "Y");
+				mInfoController.SetStringData( "Event_3_10_DangerState", "Y");
 				mTileController.mLockDoorTile.SendMessage("RefreshEventTileState");
 				
 			}

@@ -77,6 +77,7 @@ public partial class RoomTests : PlayWorld
 		Assert.Equal("1", Info.ItemCount("item_3_5_honey_bottle"));
 		Assert.Equal("0", Info.ItemCount("item_3_4_empties"));
 		Assert.Equal("UNLOCK", door.mEventState);
+		Assert.Equal("Y", Info.GetStringData("Event_3_10_DangerState"));
 		CloseMessage("event_script_3_5_type_11");
 		CloseMessage("event_object_when_sound_open");
 	}
