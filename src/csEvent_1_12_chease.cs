@@ -14,7 +14,7 @@ public class csEvent_1_12_chease : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets mCurrentType for the next PopupSelectResult: "1" means fresh cheese only, "2" means
+	/// Sets mCurrentType for the choice that it offers: "1" means fresh cheese only, "2" means
 	/// rotten only, and "3" means neither. Once the mouse event has any value, or the player holds
 	/// both kinds, the type stays empty and no choice does anything.
 	/// </summary>
@@ -49,6 +49,8 @@ public class csEvent_1_12_chease : MonoBehaviour {
 			//여기서는 치즈를 선택할 수 있다.
 			mCurrentType = "3";			
 		}
+
+		MessagePopupClose();
 	}
 
 	public void MessagePopupClose()
@@ -59,6 +61,18 @@ public class csEvent_1_12_chease : MonoBehaviour {
 		
 		Debug.Log( "mCurrentType:" + mCurrentType );
 		
+		// "3" chooses a cheese (0 rot, 1 fresh); "1" and "2" ask whether to swap the one held.
+		if( mCurrentType == "3" )
+		{
+			mSelections.Add( LO.SysString( "item_1_12_rot_chease" ) );
+			mSelections.Add( LO.SysString( "item_1_12_fresh_chease" ) );
+		}
+		else
+		{
+			mSelections.Add( LO.String( "event_object_item_get" ) );
+			mSelections.Add( LO.String( "event_object_nothing_special" ) );
+		}
+
 		mController.ShowActionPopup( mSelections, this.gameObject );
 	}
 
