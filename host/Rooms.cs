@@ -12,8 +12,14 @@ namespace GameHost
 		private static readonly Dictionary<string, Action<GameObject>> mLayouts = new Dictionary<string, Action<GameObject>>
 		{
 			{ "TileMap_1_1_generated", Room_1_1 },
-			{ "TileMap_1_7_generated", _map => _map.AddComponent<csEventTileMap_1_7>() },
+			{ "TileMap_1_7_generated", Room_1_7 },
 			{ "TileMap_1_8_generated", _map => _map.AddComponent<csEventTileMap_1_8>() },
+			{ "TileMap_1_3_generated", Room_1_3 },
+			{ "TileMap_1_4_generated", Room_1_4 },
+			{ "TileMap_1_5_generated", Room_1_5 },
+			{ "TileMap_1_6_generated", Room_1_6 },
+			{ "TileMap_1_10_generated", Room_1_10 },
+			{ "TileMap_1_11_generated", Room_1_11 },
 			{ "TileMap_1_9_generated", Room_1_9 },
 			{ "TileMap_1_2_generated", Room_1_2 },
 			{ "TileMap_2_6_generated", Room_2_6 },
@@ -99,10 +105,12 @@ namespace GameHost
 			return door.gameObject;
 		}
 
-		/// <summary>The door to 1_13 (5, 3) opens with the key from 1_9's desk.</summary>
+		/// <summary>The door to 1_13 (5, 3) opens with the key from 1_9's desk; the entrance's picture
+		/// (7, 3) turns bloody once seen.</summary>
 		private static void Room_1_2(GameObject _map)
 		{
 			LockedDoor(_map, 5, 3, "Event_1_2_break").AddComponent<csEvent_1_2_lockdoor>();
+			Put<csEvent_1_2_entrance>(_map, 7, 3).mEntrance = Sprite("Entrance", _map, 7, 3);
 		}
 
 		/// <summary>The block puzzle: five blocks stand on row 7 (x 3 to 11), two below it at (13, 8)
