@@ -90,10 +90,14 @@ namespace GameHost
 			Maps.EventTile(_root, 10, 3).AddComponent<csEvent_1_1_save>();
 		}
 
-		/// <summary>The desk that wakes the skull stands in front of the door from 1_7.</summary>
+		/// <summary>The desk that wakes the skull stands in front of the door from 1_7; once its key is
+		/// taken, a step on a tile before the exits (2, 14), (3, 14) shakes the room.</summary>
 		private static void Room_1_9(GameObject _map)
 		{
 			Put<csEvent_1_9_desk>(_map, 2, 13);
+			_map.AddComponent<csEventTileMap_1_9>();
+			PassTile(_map, 2, 14, "MessageShake");
+			PassTile(_map, 3, 14, "MessageShake");
 		}
 
 		/// <summary>A door on an exit of the map that stays locked while the flag _key is unset.</summary>

@@ -232,10 +232,11 @@ public partial class RoomTests
 		CloseMessage("event_object_anybody_eating");
 	}
 
-	// ---- 1_7: the door to 1_9 at (5,3).
+	// ---- 1_7: the door to 1_9 at (5,3); 1_9: the desk at (2,13), the tiles (2,14), (3,14) before
+	// the exits.
 
 	[Fact]
-	public void Room1_7_TheCutterCutsTheDoorTo1_9Open()
+	public void Room1_7_1_9_TheCutterOpensTheDoorTo1_9WhoseDeskGivesTheKeyAndWakesTheSkull()
 	{
 		Open("TileMap_1_7_generated", 5, 4, _info => _info.AddItemCount("item_1_5_depot_cutter", "1"));
 		Walk("Up", 1);
@@ -248,5 +249,19 @@ public partial class RoomTests
 		Walk("Up", 1);
 		EngineHost.Run(2f);
 		Assert.Equal("TileMap_1_9_generated", Play.mCurrentMapString);
+		Assert.Equal(new Vector2(2, 14), Tile);
+
+		Examine();
+		CloseMessage("event_object_message_under_desk");
+		Choose(0);
+		CloseMessage("event_object_find_skull");
+		Choose(0);
+		Assert.Equal("1", Info.ItemCount("item_1_9_key"));
+		Assert.Equal("YES", Info.GetStringData("CurrentSkullState"));
+
+		Walk("Right", 1);
+		Walk("Left", 1);
+		Assert.Equal(1, Shakes());
+		Assert.Single(AudioController.Played, "stone_drop_effect");
 	}
 }
