@@ -85,17 +85,6 @@ namespace GameHost
 			Put<csEvent_1_11_soup>(_map, 14, 6);
 		}
 
-		/// <summary>A tile that sends _message to the room when she steps on it.</summary>
-		private static void PassTile(GameObject _map, int _x, int _y, string _message)
-		{
-			GameObject tile = Maps.Tile(_map, _x, _y);
-			tile.GetComponent<csTileInfo>().mHaveEvent = true;
-			tile.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-			csEventPassTile pass = tile.AddComponent<csEventPassTile>();
-			pass.mTileController = _map;
-			pass.mTileMessage = _message;
-		}
-
 		/// <summary>Walls in the door (_x, _y) so that she reaches it from (_fromX, _fromY) alone.</summary>
 		private static void ReachedFrom(GameObject _map, int _x, int _y, int _fromX, int _fromY)
 		{
