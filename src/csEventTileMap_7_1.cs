@@ -49,7 +49,7 @@ public class csEventTileMap_7_1 : MonoBehaviour {
 
             mPlayController.mBlackCoverUnderUI.DisableAnimation(null, string.Empty);
 
-            Invoke("TryCreateMonsterBegin", 0.0f);
+            Invoke("TryCreateMonsterBegin", 0.5f);
         }
         else if (anim_mode=="N")
         {

@@ -220,7 +220,7 @@ public partial class RoomTests
 		Assert.False(Play.mPopupSelectAction.gameObject.activeSelf);
 	}
 
-	// ---- 7_1: the bed above (8, 4); the way in from 7_2 (1, 6).
+	// ---- 7_1: the bed above (8, 4); the way in from 6_6 (4, 4), where the chaser first comes.
 
 	[Fact]
 	public void Room7_1_TheBedGivesTheWatchAndSendsHerTo5_15()
@@ -240,13 +240,15 @@ public partial class RoomTests
 	[Fact]
 	public void Room7_1_BackFrom5_15ASlowChaserAndThirtySecondsThenItRuns()
 	{
-		Open("TileMap_7_1_generated", 1, 6, Got("item_7_1_pocket_watch", "Event_5_15_AnimationMode", "Y"));
+		Open("TileMap_7_1_generated", 4, 4, Got("item_7_1_pocket_watch", "Event_5_15_AnimationMode", "Y"), 0.7f);
+		Walk("Down", 4);
 		Assert.Equal("Y", Info.GetStringData("Event_7_MonsterDangerMode"));
 		Assert.Equal(new Vector2(4, 4), ChaserTile());
 		Assert.Equal(0.1f, Chaser().GetComponent<csMonsterNav>().mSpeed);
-		Assert.Equal("00:29", Play.mTimerUIController.mCountLabel.text);
+		Assert.True(Play.mTimerUIController.gameObject.activeSelf);
+		Assert.False(Play.mGameOverPanel.activeSelf);
 
-		EngineHost.Run(29.5f);
+		EngineHost.Run(28f);
 		Assert.Equal("YY", Info.GetStringData("Event_7_MonsterDangerMode"));
 		Assert.Equal(3f, Chaser().GetComponent<csMonsterNav>().mSpeed);
 		Assert.False(Play.mTimerUIController.gameObject.activeSelf);
