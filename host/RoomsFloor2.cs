@@ -66,9 +66,10 @@ namespace GameHost
 		}
 
 		/// <summary>The monkey king (10, 6) above the door from 2_6, four monkeys in their trees on row 8
-		/// (6, 8), (8, 8), (12, 8), (14, 8); the third is the one.</summary>
+		/// (6, 8), (8, 8), (12, 8), (14, 8); the third is the one, which the room kills.</summary>
 		private static void Room_2_5(GameObject _map)
 		{
+			_map.AddComponent<csEventTileMap_2_5>();
 			Put<csEvent_2_5_monkey_king>(_map, 10, 6);
 			Sprite("MonkeyKing", _map, 10, 6).AddComponent<csEvent_2_5_monkey_king_ani>();
 			int[] xs = { 6, 8, 12, 14 };

@@ -155,14 +155,34 @@ public partial class RoomTests
 		CloseMessage("event_script_2_2_type_2");
 	}
 
-	// ---- 2_5: the monkey king above the heroine's tile (10,7).
+	// ---- 2_5: the monkey king (10,6), the monkeys on row 8 (x 6, 8, 12, 14); the third is the one.
+
+	void ChooseMonkey()
+	{
+		Face("Down");
+		Examine();
+		EngineHost.Run(0.5f);
+		Tap("PopupMessage");
+		Tap("PopupMessage");
+		Choose(0);
+	}
 
 	[Fact]
-	public void Room2_5_OnceTheMonkeyIsKilledTheKingGivesThePianoKeyOnce()
+	public void Room2_5_TheRightMonkeyIsKilledThenTheKingGivesThePianoKeyOnce()
 	{
-		Open("TileMap_2_5_generated", 10, 7, _info => _info.SetStringData("Event_2_5_MonkeyKill", "Y"));
+		Open("TileMap_2_5_generated", 8, 7);
+		ChooseMonkey();
+		Assert.Equal("", Info.GetStringData("Event_2_5_MonkeyKill"));
+		Walk("Right", 2);
 		Face("Up");
+		Examine();
+		CloseMessage("event_script_2_5_type_3");
 
+		Walk("Right", 2);
+		ChooseMonkey();
+		Assert.Equal("Y", Info.GetStringData("Event_2_5_MonkeyKill"));
+		Walk("Left", 2);
+		Face("Up");
 		Examine();
 		CloseMessage("event_script_2_5_type_1");
 		CloseMessage("event_script_2_5_type_4");
