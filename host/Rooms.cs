@@ -57,6 +57,7 @@ namespace GameHost
 			{ "TileMap_5_15_generated", Room_5_15 },
 			{ "TileMap_5_12_generated", Room_5_12 },
 			{ "TileMap_5_13_generated", Room_5_13 },
+			{ "TileMap_5_16_generated", Room_5_16 },
 			{ "TileMap_6_1_generated", Room_6_1 },
 			{ "TileMap_6_2_generated", Room_6_2 },
 			{ "TileMap_6_3_generated", Room_6_3 },

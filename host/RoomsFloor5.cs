@@ -1,6 +1,6 @@
-// The start's part of the editor: floor 5's rooms 5_1, 5_2, 5_4, 5_5, 5_11, 5_14 and 5_15, each laid
-// out on its placeholder map with the objects, fields and animation clips (with their events) that
-// its scripts bind. 5_3, 5_9, 5_10, 5_12 and 5_13 are in Rooms.cs; 5_16 has no script and stays blank.
+// The start's part of the editor: floor 5's rooms 5_1, 5_2, 5_4, 5_5, 5_11, 5_14, 5_15 and 5_16, each
+// laid out on its placeholder map with the objects, fields and animation clips (with their events)
+// that its scripts bind. 5_3, 5_9, 5_10, 5_12 and 5_13 are in Rooms.cs.
 using UnityEngine;
 
 namespace GameHost
@@ -105,6 +105,12 @@ namespace GameHost
 			room.mHoleTile = Sprite("Hole", _map, 5, 5);
 			room.mAnimationObject = Sprite("Devil", _map, 5, 2);
 			Put<csEvent_5_15_book>(_map, 5, 4).mTileController = room;
+		}
+
+		/// <summary>Where 5_2's cherry trees send her: its room script takes her back at once.</summary>
+		private static void Room_5_16(GameObject _map)
+		{
+			_map.AddComponent<csEventTileMap_5_16>();
 		}
 	}
 }

@@ -148,7 +148,7 @@ public partial class RoomTests
 	// ---- The staged monsters: 5_2's skull, 5_4's horror girl and the cut-scene in 5_13.
 
 	[Fact]
-	public void Room5_2_TheCherryTreesFallOnTheSkullThenTheSceneGoesTo5_16()
+	public void Room5_2_TheCherryTreesFallOnTheSkullThen5_16TakesHerBack()
 	{
 		Open("TileMap_5_2_generated", 1, 6, _info => _info.SetStringData("Event_Floor_5_CurrentMonster", "MonsterSkullBase"), 0.7f);
 		csEventTileMap_5_2 room = Map.GetComponent<csEventTileMap_5_2>();
@@ -165,6 +165,12 @@ public partial class RoomTests
 		PlayUntil(() => Play.mCurrentMapString == "TileMap_5_16_generated");
 		Assert.Equal("Y", Info.GetStringData("Event_5_16_AnimationMode_1"));
 		Assert.Equal("", Info.GetStringData("Event_Floor_5_CurrentMonster"));
+
+		PlayUntil(() => Play.mCurrentMapString == "TileMap_5_2_generated" && Play.mKeyPadObject.activeSelf);
+		Assert.Equal(new Vector2(1, 6), Tile);
+		Assert.Equal("N", Info.GetStringData("Event_5_16_AnimationMode_1"));
+		Assert.Equal("Y", Info.GetStringData("Event_5_2_Tree_Kill_Monster"));
+		Assert.False(Map.GetComponent<csEventTileMap_5_2>().mCherryTree1.activeSelf);
 	}
 
 	[Fact]
