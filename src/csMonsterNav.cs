@@ -52,11 +52,14 @@ public class csMonsterNav : MonoBehaviour
 			mStepCount++;
 		}
 
+		// Her goal is the tile she is stepping into (mNextIndex while she moves), so a faster
+		// chaser reaches her as she walks.
 		csCharacterController character = player.GetComponent<csCharacterController>();
 		GameObject playerTile = character.mCurrentPlayerTile;
 		if ( mTileController != null )
 		{
-			playerTile = mTileController.GetGameObjectIndex( (int)character.mCurrentIndex.x, (int)character.mCurrentIndex.y );
+			Vector2 index = character.mNextIndex != Vector2.zero ? character.mNextIndex : character.mCurrentIndex;
+			playerTile = mTileController.GetGameObjectIndex( (int)index.x, (int)index.y );
 		}
 
 		if ( playerTile == null || playerTile == mCurrentTile )

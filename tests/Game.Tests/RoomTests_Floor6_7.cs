@@ -154,7 +154,7 @@ public partial class RoomTests
 		Tap("PadLeft");
 		WaitForMap("TileMap_6_3_generated");
 		Walk("Down", 1);
-		Assert.Equal(new Vector2(4, 5), ChaserTile());
+		Assert.Equal(Maps.Tile(Map, 4, 5), Chaser().GetComponent<csMonsterNav>().mStartPosition);
 		Assert.Contains("BGM_monster", AudioController.Played);
 		EngineHost.Run(3f);
 		Assert.True(Play.mGameOverPanel.activeSelf);
@@ -317,6 +317,18 @@ public partial class RoomTests
 		Assert.Equal("TileMap_8_1_generated", Play.mCurrentMapString);
 		Assert.Equal("Y", Info.GetStringData("Event_Ending_Animation_Mode"));
 		Assert.True(Map.GetComponent<csEventTileMap_8_1>().mBedObject.activeSelf);
+	}
+
+	[Theory]
+	[InlineData("YY", true)]
+	[InlineData("Y", false)]
+	public void Room7_3_AFastChaserCatchesHerWhileSheWalksAwayASlowOneDoesNot(string _mode, bool _caught)
+	{
+		Open("TileMap_7_3_generated", 10, 6, Flags("Event_7_MonsterDangerMode", _mode), 0.7f);
+		Walk("Left", 8);
+		Assert.NotNull(Chaser());
+		Assert.Equal(_caught, Play.mGameOverPanel.activeSelf);
+		Assert.Equal(_caught, Tile.x > 2);
 	}
 
 	// ---- 7_4: the heater above (22, 8), the first tile on her way in (23, 8).
