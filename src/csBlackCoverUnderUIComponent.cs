@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Cover under the UI with separate tags for enable and disable; each completion clears its
-/// listener after sending.
+/// listener before sending.
 /// </summary>
 public class csBlackCoverUnderUIComponent : MonoBehaviour {
 	public csPlayGameController mController;
@@ -35,19 +35,22 @@ public class csBlackCoverUnderUIComponent : MonoBehaviour {
 		// The bool cast uses Unity's check, so a destroyed listener is treated as absent.
 		if(false != (bool)mListener)
 		{
+			// Cleared before sending, so a handler that chains DisableAnimation keeps its listener.
+			GameObject tListener = mListener;
+			string tTag = mListenerEnableTag;
+			mListener = null;
+			mListenerEnableTag = string.Empty;
+			
 			// An empty tag sends the untagged message; otherwise the tag is passed as the
 			// argument.
-			if(mListenerEnableTag == string.Empty)
+			if(tTag == string.Empty)
 			{
-				mListener.SendMessage("BlackCoverEnableAnimationDone");	
+				tListener.SendMessage("BlackCoverEnableAnimationDone");	
 			}
 			else
 			{
-				mListener.SendMessage("BlackCoverEnableAnimationDoneTag",mListenerEnableTag);
+				tListener.SendMessage("BlackCoverEnableAnimationDoneTag",tTag);
 			}
-			
-			mListener = null;
-			mListenerEnableTag = string.Empty;
 		}
 	}
 	
@@ -63,17 +66,19 @@ public class csBlackCoverUnderUIComponent : MonoBehaviour {
 	{
 		if(false != (bool)mListener)
 		{
-			if(mListenerDisableTag == string.Empty)
+			GameObject tListener = mListener;
+			string tTag = mListenerDisableTag;
+			mListener = null;
+			mListenerDisableTag = string.Empty;
+			
+			if(tTag == string.Empty)
 			{
-				mListener.SendMessage("BlackCoverDisableAnimationDone");	
+				tListener.SendMessage("BlackCoverDisableAnimationDone");	
 			}
 			else
 			{
-				mListener.SendMessage("BlackCoverDisableAnimationDoneTag",mListenerDisableTag);
+				tListener.SendMessage("BlackCoverDisableAnimationDoneTag",tTag);
 			}
-			
-			mListener = null;
-			mListenerDisableTag = string.Empty;
 		}
 	}
 	

@@ -337,6 +337,7 @@ public partial class RoomTests
 	public void Room7_4_TheWatchInTheHeaterKillsTheChaser()
 	{
 		Open("TileMap_7_4_generated", 23, 8, Got("item_7_1_pocket_watch", "Event_7_MonsterDangerMode", "Y"), 0.7f);
+		CoverReport report = Map.AddComponent<CoverReport>();
 		Walk("Left", 1);
 		Assert.NotNull(Chaser());
 		Face("Up");
@@ -346,5 +347,18 @@ public partial class RoomTests
 		EngineHost.Run(2.5f);
 		Assert.Null(Chaser());
 		Assert.False(Play.mGameOverPanel.activeSelf);
+		// The cover's fade-out, started from its fade-in's report, is reported to the room too.
+		Assert.Equal(1, report.mDisableDone);
+	}
+}
+
+/// <summary>Counts the under-UI cover's fade-out reports that reach the room's object.</summary>
+public class CoverReport : MonoBehaviour
+{
+	public int mDisableDone;
+
+	public void BlackCoverDisableAnimationDone()
+	{
+		mDisableDone++;
 	}
 }
