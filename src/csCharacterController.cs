@@ -263,9 +263,9 @@ public class csCharacterController : MonoBehaviour
                 {
                     csMoveableObject mv_object = m_current_friend.mHaveMoveItem.GetComponent< csMoveableObject >();
 
-                    // The character only moves if the object accepted the push. The push uses the
-                    // live input, not the slide direction.
-                    if ( mv_object.TryToMovePushPosition(mInputString, mSpeed) == true)
+                    // The character only moves if the object accepted the push. The push goes the
+                    // way she moves, which on ice is the slide direction.
+                    if ( mv_object.TryToMovePushPosition(guide_string, mSpeed) == true)
                     {
                         mNextIndex.x = m_current_friend.mTileIndexX;
                         mNextIndex.y = m_current_friend.mTileIndexY;
@@ -273,6 +273,11 @@ public class csCharacterController : MonoBehaviour
                         mCurrentPlayerTile = p_friend;
 
                         mIsPushing = true;
+                    }
+                    else
+                    {
+                        // A refused push ends a slide, as a blocked tile does.
+                        mIsSliding = false;
                     }
                 }
                 else // Just move

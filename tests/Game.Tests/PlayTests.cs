@@ -107,6 +107,25 @@ public class PlayTests : PlayWorld
 	}
 
 	[Fact]
+	public void OnIceThePushGoesTheWayOfTheSlideAndARefusedPushEndsIt()
+	{
+		// One tap up slides her from (13,11) into the block at (13,8), which she drives to the wall.
+		Open("TileMap_2_6_generated", 13, 11);
+		csMoveableObject block6 = Play.mMapContainer.GetComponent<csEventTileMap_2_6>().mMoveableObject6.GetComponent<csMoveableObject>();
+		Heroine.mIsSlidingMode = true;
+		Tap("PadUp");
+		Tap("PadRelease");
+		EngineHost.Run(15f);
+		Assert.Equal(new Vector2(13, 1), block6.mCurrentIndex);
+		Assert.Equal(new Vector2(13, 2), Tile);
+
+		Tap("PadLeft");
+		Tap("PadRelease");
+		EngineHost.Run(1f);
+		Assert.True(Tile.x < 13);
+	}
+
+	[Fact]
 	public void TheSaveMarkerSavesAndTheMenuLoadsTheSlotBack()
 	{
 		NewGame();
