@@ -50,6 +50,7 @@ public class csStoryPopupController : MonoBehaviour
 		mCurrentData = mDataContainer[0];
 
 		SettingSpriteAtlas(mSpriteObject1, mCurrentData);
+		mIsUsingSprite1 = true;
 		// Shares the page's own list rather than copying it.
 		mMessageContainer = mDataContainer[0].mMessageContainer;
 		gameObject.SetActive(true);
