@@ -87,7 +87,8 @@ public class csPopupPassword : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The listener gets ClosePasswordListener with the entered digits, which may be empty.
+	/// The listener, if one was given, gets ClosePasswordListener with the entered digits, which
+	/// may be empty.
 	/// </summary>
 	public void ButtonActionDone()
 	{		
@@ -99,7 +100,10 @@ public class csPopupPassword : MonoBehaviour
 
 		gameObject.SetActive(false);
 		
-		mListenerObject.SendMessage("ClosePasswordListener", mStrPassWord);
+		if(mListenerObject != null)
+		{
+			mListenerObject.SendMessage("ClosePasswordListener", mStrPassWord);
+		}
 
 		AudioController.Play ("sound_0_09_ui_click");
 	}
