@@ -54,9 +54,8 @@ public class csEvent_5_1_monsterCustom : MonoBehaviour
 		else
 		{
 			mCurrentAnimator.speed = mActionSpeed * mCurrentValue;
-			// This branch computes the move speed but only logs it and does not assign it to the
-			// nav.
 			float _moveSpeed = mMoveSpeed * mCurrentValue;
+			mMonsterNav.mSpeed = _moveSpeed;
 			Debug.Log( "CustomUpdate :" + _moveSpeed );
 		}
 	}
