@@ -32,7 +32,7 @@ public class csEvent_4_10_wardrobe : MonoBehaviour {
 		// combination shows a plain message with no owner.
 		if (lEnterState == "Y" && lReadDairy == "Y"){
 
-			mPlayController.ShowMessagePopup(LO.String("event_script_4_11_type_5"), gameObject);
+			mPlayController.ShowMessagePopup(LO.String("event_script_4_11_type_6"), gameObject);
 		}else{
 
 			mPlayController.ShowMessagePopup(LO.String("event_script_4_10_type_7"));

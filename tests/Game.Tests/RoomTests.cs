@@ -206,7 +206,7 @@ public partial class RoomTests : PlayWorld
 		Face("Right");
 		Examine();
 		Assert.Contains("sound_4_89_Wardrobe2", AudioController.Played);
-		CloseMessage(_room == "4_10" ? "event_script_4_11_type_5" : "event_script_4_11_type_6");
+		CloseMessage("event_script_4_11_type_6");
 		Choose(0);
 		Assert.False(heroine.activeSelf);
 		Assert.False(Play.mKeyPadObject.collider.enabled);
