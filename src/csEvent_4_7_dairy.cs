@@ -114,6 +114,7 @@ public class csEvent_4_7_dairy : MonoBehaviour
 			mInfoController.SetItemDiable("item_4_6_safe_room_key");
 
 			resultList.Add(LO.String("event_script_4_7_type_10"));
+			mPlayController.ShowUserMessagePopup(resultList, null, string.Empty);
 		}
 	}
 }

@@ -126,6 +126,7 @@ public partial class RoomTests
 		Open("TileMap_4_7_generated", 4, 9);
 		Face("Up");
 		ReadDiary(7);
+		CloseMessage("event_script_4_7_type_10");
 		Assert.Equal("1", Info.ItemCount("item_4_6_safe_room_key"));
 		Assert.Equal("N", Info.GetStringData("Event_4_5_DangerMode"));
 		Assert.Equal("Y", Info.GetStringData("Event_4_7_StateChangeBroken"));
