@@ -179,7 +179,7 @@ public class csEventTileMap_8_4 : MonoBehaviour {
 
 		List<ConversationData> tConversation = new List<ConversationData>();
 		tConversation.Add(CreateMessageData("MOTHER", LO.String("event_script_8_4_type_8")));
-		tConversation.Add(CreateMessageData("DOROCY_HAPPY", LO.String("event_script_8_4_type_6")));
+		tConversation.Add(CreateMessageData("DOROCY_HAPPY", LO.String("event_script_8_4_type_9")));
 		mPlayController.ShowCharacterUserMessagePopup(tConversation, gameObject, "CONV_TYPE4");
 	}
 
