@@ -213,7 +213,7 @@ public class csPopupMessage : MonoBehaviour
 				if( oneChar == "[")
 				{
 					// The 8-character form is tried first; its closing "]" sits 7 characters after
-					// "[".
+					// "[". Then the 3-character form, "]" 2 characters after "[".
 					if( temp.Length + 8 <= mCurrentString.Length)
 					{
 						string lastChars = mCurrentString.Substring(temp.Length + 7, 1);
@@ -222,6 +222,10 @@ public class csPopupMessage : MonoBehaviour
 						{
 							buildString = mCurrentString.Substring(0, temp.Length+8);
 						}					
+						else if( mCurrentString.Substring(temp.Length + 2, 1) == "]")
+						{
+							buildString = mCurrentString.Substring(0, temp.Length+3);
+						}
 						else
 						{
 							buildString = mCurrentString.Substring(0, temp.Length+1);
