@@ -31,7 +31,7 @@ namespace GameHost
 
 		/// <summary>The corridor from 6_2's door (2, 22) up to the door to 6_4 (5, 5): FIRST_MOVE on
 		/// (2, 20) starts the first scene, where the camera holds on (2, 7) while she walks up to it;
-		/// SECOND_MOVE on (4, 5), before the door, sends her back to 6_2 below its door to this room.</summary>
+		/// SECOND_MOVE on (4, 5), before the door, takes her to (11, 4) facing up for the closing lines.</summary>
 		private static void Room_6_3(GameObject _map)
 		{
 			Floor6<csEventTileMap_6_3>(_map).mCurrentFixCameraTile = Maps.Tile(_map, 2, 7);

@@ -332,7 +332,7 @@ public class csEventTileMap_6_3 : MonoBehaviour {
         System.Collections.Generic.Dictionary<string, string> tempDic = new System.Collections.Generic.Dictionary<string, string>();
 
         //만화의 끝으로 이동시킨다.
-        tempDic.Add("NAME", "TileMap_6_2_generated");
+        tempDic.Add("NAME", "TileMap_6_3_generated");
         tempDic.Add("UserCurrentMapDirection", "UP");
         tempDic.Add("UserCurrentMapPosX", "11");
         tempDic.Add("UserCurrentMapPosY", "4");

@@ -103,16 +103,13 @@ public partial class RoomTests
 	}
 
 	[Fact]
-	public void Room6_3_SecondMoveSendsHerTo6_2AndHerWayBackShowsTheMessage()
+	public void Room6_3_SecondMoveKeepsHerInTheCorridorAndShowsTheMessage()
 	{
 		Open("TileMap_6_3_generated", 4, 6, Flags("Event_6_3_AnimationMode_1", "NN"));
 		Walk("Up", 1);
 		CloseMessage("event_script_6_3_type_4");
-		WaitForMap("TileMap_6_2_generated");
-		Assert.Equal(new Vector2(11, 4), Tile);
-
-		Walk("Up", 1);
 		WaitForMap("TileMap_6_3_generated");
+		Assert.Equal(new Vector2(11, 4), Tile);
 		EngineHost.Run(1f);
 		CloseMessage("event_script_6_3_type_5");
 		CloseMessage("event_script_6_3_type_6");
