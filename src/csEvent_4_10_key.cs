@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Key on the 4_10 floor. It is shown and blocks the tile only between entering the event and
-/// reading the diary, while the key has not been taken.
+/// Key on the 4_10 floor. It is shown and blocks the tile only once the devil has left the event
+/// (the diary flag turned "N"), while the key has not been taken.
 /// </summary>
 public class csEvent_4_10_key : MonoBehaviour {
 
