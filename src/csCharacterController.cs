@@ -246,7 +246,7 @@ public class csCharacterController : MonoBehaviour
 		// cannot steer mid-slide.
 		string guide_string = mIsSlidingMode == true ? mSavedInputString : mInputString;
 
-        GameObject p_friend = m_current_tile_info.mFriendTiles[guide_string] as GameObject; 
+        GameObject p_friend = m_current_tile_info.mFriendTiles[guide_string]; 
 
         if ( p_friend != null )
         {
@@ -296,7 +296,7 @@ public class csCharacterController : MonoBehaviour
                 mIsSliding = false;
 
                 // have event
-                csItemHaveEvent ev_hv = p_friend.GetComponent< csItemHaveEvent >() as csItemHaveEvent;
+                csItemHaveEvent ev_hv = p_friend.GetComponent< csItemHaveEvent >();
 
                 if ( ev_hv != null )
                 {
@@ -413,18 +413,18 @@ public class csCharacterController : MonoBehaviour
         if ( charTile == null )
             return ;
 
-        csTileInfo ctInfo = charTile.GetComponent< csTileInfo >() as csTileInfo;
+        csTileInfo ctInfo = charTile.GetComponent< csTileInfo >();
 
         if ( ctInfo.mHaveEvent == true ) // message
         {
-            csEventInfoMessage eventInfo = charTile.GetComponent< csEventInfoMessage >() as csEventInfoMessage;
+            csEventInfoMessage eventInfo = charTile.GetComponent< csEventInfoMessage >();
             if ( eventInfo != null )
             {
                 eventInfo.ShowMessageEvent( mPlayController );
             }
             else
             {
-                csItemHaveEvent itemEvent = charTile.GetComponent< csItemHaveEvent >() as csItemHaveEvent;
+                csItemHaveEvent itemEvent = charTile.GetComponent< csItemHaveEvent >();
                 if ( itemEvent != null )
                 {
                     itemEvent.EventFromPlayerAction();
@@ -523,11 +523,11 @@ public class csCharacterController : MonoBehaviour
     public void CheckCurrentPositionEvent()
     {
         GameObject charTile = mCurrentPlayerTile;
-        csTileInfo ctInfo = charTile.GetComponent< csTileInfo >() as csTileInfo;
+        csTileInfo ctInfo = charTile.GetComponent< csTileInfo >();
 
         if ( ctInfo.mHaveEvent == true ) // message
         {
-            csItemHaveEvent itemEvent = charTile.GetComponent< csItemHaveEvent >() as csItemHaveEvent;
+            csItemHaveEvent itemEvent = charTile.GetComponent< csItemHaveEvent >();
             if ( itemEvent != null )
             {
                 itemEvent.EventFromPlayerAction();

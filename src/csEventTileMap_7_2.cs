@@ -28,7 +28,7 @@ public class csEventTilemap_7_2 : MonoBehaviour {
 		mPlayController = mPlayObject.GetComponent<csPlayGameController>();
 		mInfoController = mPlayObject.GetComponent<csGameInfoController>();
 
-		Animator tAnimator = mKnifeObject.GetComponent<Animator>() as Animator;
+		Animator tAnimator = mKnifeObject.GetComponent<Animator>();
 		// The knife starts in its default pose, ready for the "throw" trigger.
 		tAnimator.SetTrigger("default");
 
@@ -77,7 +77,7 @@ public class csEventTilemap_7_2 : MonoBehaviour {
 				// The thrown knife uses a monster component aimed at the player object.
 				tMonsterController.mPlayerObject = mPlayController.mPlayerObject;
 
-				Animator tAnimator = mKnifeObject.GetComponent<Animator>() as Animator;
+				Animator tAnimator = mKnifeObject.GetComponent<Animator>();
 				tAnimator.SetTrigger("throw");
 				AudioController.Play("sound_3_34_flying_knife");
 			}
@@ -159,7 +159,7 @@ public class csEventTilemap_7_2 : MonoBehaviour {
 		tMonsterDirection.mPlayerObject = tPlayerObject;
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 		if(tMonsterSpeedModeParam == "Y")
 		{
 			tMonsterNav.mSpeed = 0.1f;
@@ -184,7 +184,7 @@ public class csEventTilemap_7_2 : MonoBehaviour {
 		csMonsterDirection tMonsterDirection = mMonster.GetComponent<csMonsterDirection>();
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 		if(tMonsterSpeedModeParam == "Y")
 		{
 			tMonsterNav.mSpeed = 0.1f;

@@ -93,7 +93,7 @@ public class csEventTileMap_7_3 : MonoBehaviour {
 		tMonsterDirection.mPlayerObject = tPlayerObject;
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 		// Movement speed and animation speed are set together so the walk cycle matches the
 		// movement. For example, "YY" is 30 times faster than "Y" (3 against 0.1), and its path
 		// offset is doubled from 3 to 6.
@@ -125,7 +125,7 @@ public class csEventTileMap_7_3 : MonoBehaviour {
 		csMonsterDirection tMonsterDirection = mMonster.GetComponent<csMonsterDirection>();
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 		if(tMonsterSpeedModeParam == "Y")
 		{
 			tMonsterNav.mSpeed = 0.1f;

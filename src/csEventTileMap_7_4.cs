@@ -61,7 +61,7 @@ public class csEventTileMap_7_4 : MonoBehaviour {
 		tMonsterDirection.mPlayerObject = tPlayerObject;
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 		if(tMonsterSpeedModeParam == "Y")
 		{
 			tMonsterNav.mSpeed = 0.1f;
@@ -87,7 +87,7 @@ public class csEventTileMap_7_4 : MonoBehaviour {
 		csMonsterDirection tMonsterDirection = mMonster.GetComponent<csMonsterDirection>();
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 		if(tMonsterSpeedModeParam == "Y")
 		{
 			tMonsterNav.mSpeed = 0.1f;
@@ -115,7 +115,7 @@ public class csEventTileMap_7_4 : MonoBehaviour {
 		csMonsterDirection tMonsterDirection = mMonster.GetComponent<csMonsterDirection>();
 		
 		string tMonsterSpeedModeParam = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>() as Animator;
+		Animator tAnimator = tMonsterDirection.mMonsterSprite.GetComponent<Animator>();
 
 		// Zero speed on both the navigator and the animator stops movement and freezes the sprite
 		// on its current frame.

@@ -151,8 +151,8 @@ public class csHeartInfoManager : MonoBehaviour
         
         double nPrevTime = double.Parse(prevTime);
         double nCurrentTime = double.Parse(resultString);
-        double dDeferenceValue = (double)(nCurrentTime - nPrevTime);
-        double addValue =  dDeferenceValue / (double)mCoolDelayHP;
+        double dDeferenceValue = nCurrentTime - nPrevTime;
+        double addValue =  dDeferenceValue / mCoolDelayHP;
         int remainderValue = (int)(dDeferenceValue % mCoolDelayHP);
         
         string heartCount = GetInstance().GetHeartCount();
@@ -208,6 +208,6 @@ public class csHeartInfoManager : MonoBehaviour
     /// </summary>
     public string GetChargeCount()
     {
-        return mCount.ToString() as string;
+        return mCount.ToString();
     }
 }
