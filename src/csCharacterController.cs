@@ -553,7 +553,6 @@ public class csCharacterController : MonoBehaviour
         string _speed = csCashItemInfoManager.GetInstance().GetCurrentPlayerSpeed();
         int _speed_int = int.Parse(_speed);
 
-        float _new_speed = _speed_int;
-        mSpeed = _new_speed / 10.0f;
+        mSpeed = _speed_int / 10.0f;
     }
 }

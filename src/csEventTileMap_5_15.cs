@@ -29,8 +29,7 @@ public class csEventTileMap_5_15 : MonoBehaviour
         
         string animationMode = mInfoController.GetStringData("Event_5_15_AnimationMode");
         
-        GameObject camera1 = mPlayController.mPlayerCamera;
-        csCameraTracking cameraTracking = camera1.GetComponent<csCameraTracking>();
+        csCameraTracking cameraTracking = mPlayController.mPlayerCamera.GetComponent<csCameraTracking>();
         
         if ( animationMode == "Y" )
         {

@@ -117,8 +117,7 @@ public class csHeartInfoManager : MonoBehaviour
                 csPlayerSecure.GetInstance().SetString("CurrentTimerFromServer", dTimerString.ToString());
             }
             
-            int newHP = int.Parse(hpString);
-            if(newHP < mMaxCount)
+            if(currentHP < mMaxCount)
             {
                 GetInstance().AddHeartCount("1");
             }

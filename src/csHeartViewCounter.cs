@@ -65,8 +65,6 @@ public class csHeartViewCounter : MonoBehaviour {
 		int min = count / 60;
 		int sec = count % 60;
 		
-		string message = string.Format("{0,2:00}:{1,2:00}",min,sec);
-		
-		return message;
+		return string.Format("{0,2:00}:{1,2:00}",min,sec);
 	}
 }

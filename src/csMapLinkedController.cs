@@ -271,15 +271,11 @@ public class csMapLinkedController : MonoBehaviour {
 
 	public csMapLinkedItem GetNextMapInfo(string _map, int _indexX, int _indexY)
 	{
-		csMapLinkedItem tItem = null;
-
 		// Throws KeyNotFoundException when the tile is not an exit, since the indexer is used
 		// rather than TryGetValue; callers must only ask about tiles registered in InitData. The
 		// key must be built exactly as InitData writes it, e.g. map "TileMap_1_2_generated" at
 		// 10,5 gives "TileMap_1_2_generated_10_5".
-		tItem = mDataContainer[_map + "_" + _indexX + "_" + _indexY];
-
-		return tItem;
+		return mDataContainer[_map + "_" + _indexX + "_" + _indexY];
 	}
 
 

@@ -246,17 +246,13 @@ public class csSaveLoadController : MonoBehaviour
 	{
 		int playCount = int.Parse(_count);
 		
-		double hourDecimal = playCount % (60 * 60);
-		
 		int hour = playCount / (60 * 60);
 		
-		int minute = ((int)(hourDecimal)) / 60;
+		int minute = (playCount % (60 * 60)) / 60;
 		
 		int second = playCount % 60;
 
-		string resultString = string.Format("{0,2:00}:{1,2:00}:{2,2:00}", hour, minute, second); 
-
-		return resultString;
+		return string.Format("{0,2:00}:{1,2:00}:{2,2:00}", hour, minute, second);
 	}
 
 	/// <summary>
