@@ -98,28 +98,28 @@ public class csEventTileMap_6_4 : MonoBehaviour {
         mInfoController.SetStringData("Event_Floor_6_DangerMode", "Y");
 
         GameObject root = GameObject.Find("PlayGameController");
-        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
-        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
-        GameObject playerObject = csPlayGameController.mPlayerObject;
+        csPlayGameController playController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = playController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = playController.mPlayerObject;
 
         //몬스터를 생성한다.
         mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
 
-        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+        mMonster.transform.parent = playController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
 
         //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
-        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
-        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+        csMonsterNav monsterNav = mMonster.GetComponent<csMonsterNav>();
+        monsterNav.mTileController = this.gameObject.GetComponent<csTileController>();
 
         // Fixed spawn at tile column 20, row 5, away from the heroine.
         GameObject startTile = tileController.GetGameObjectIndex(20, 5);
-        mvm.mStartPosition = startTile;
+        monsterNav.mStartPosition = startTile;
 
-        mMonster.transform.position = mvm.mStartPosition.transform.position;
+        mMonster.transform.position = monsterNav.mStartPosition.transform.position;
 
         //채섞을 몬스터에 넘겨 준다.
-        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
-        dmd.mPlayerObject = playerObject;
+        csMonsterDirection monsterDirection = mMonster.GetComponent<csMonsterDirection>();
+        monsterDirection.mPlayerObject = playerObject;
     }
 
 } //class

@@ -31,30 +31,30 @@ public class csEventTileMap_6_MonsterController : MonoBehaviour {
         //몬스터를 생성한다.
 
         GameObject root = GameObject.Find("PlayGameController");
-        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
-        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
-        GameObject playerObject = csPlayGameController.mPlayerObject;
+        csPlayGameController playController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = playController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = playController.mPlayerObject;
 
 
         //몬스터를 생성한다.
         mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
 
-        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+        mMonster.transform.parent = playController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
 
-        csCharacterController charStartTileObj = playerObject.GetComponent<csCharacterController>();
+        csCharacterController charController = playerObject.GetComponent<csCharacterController>();
 
         //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
-        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
-        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+        csMonsterNav monsterNav = mMonster.GetComponent<csMonsterNav>();
+        monsterNav.mTileController = this.gameObject.GetComponent<csTileController>();
 
-        GameObject startTile = charStartTileObj.mPlayerStartTile;
-        mvm.mStartPosition = startTile;
+        GameObject startTile = charController.mPlayerStartTile;
+        monsterNav.mStartPosition = startTile;
 
-        mMonster.transform.position = mvm.mStartPosition.transform.position;
+        mMonster.transform.position = monsterNav.mStartPosition.transform.position;
 
         //채섞을 몬스터에 넘겨 준다.
-        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
-        dmd.mPlayerObject = playerObject;
+        csMonsterDirection monsterDirection = mMonster.GetComponent<csMonsterDirection>();
+        monsterDirection.mPlayerObject = playerObject;
     }
 
     /// <summary>
@@ -71,39 +71,39 @@ public class csEventTileMap_6_MonsterController : MonoBehaviour {
         //몬스터를 생성한다.
 
         GameObject root = GameObject.Find("PlayGameController");
-        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
-        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
-        GameObject playerObject = csPlayGameController.mPlayerObject;
+        csPlayGameController playController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = playController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = playController.mPlayerObject;
 
 
         //몬스터를 생성한다.
         mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
 
-        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+        mMonster.transform.parent = playController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
 
-        csCharacterController charStartTileObj = playerObject.GetComponent<csCharacterController>();
+        csCharacterController charController = playerObject.GetComponent<csCharacterController>();
 
         //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
-        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
-        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+        csMonsterNav monsterNav = mMonster.GetComponent<csMonsterNav>();
+        monsterNav.mTileController = this.gameObject.GetComponent<csTileController>();
 
-        GameObject startTile = charStartTileObj.mPlayerStartTile;
-        mvm.mStartPosition = startTile;
+        GameObject startTile = charController.mPlayerStartTile;
+        monsterNav.mStartPosition = startTile;
 
-        mMonster.transform.position = mvm.mStartPosition.transform.position;
+        mMonster.transform.position = monsterNav.mStartPosition.transform.position;
 
         //채섞을 몬스터에 넘겨 준다.
-        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
-        dmd.mPlayerObject = playerObject;
+        csMonsterDirection monsterDirection = mMonster.GetComponent<csMonsterDirection>();
+        monsterDirection.mPlayerObject = playerObject;
 
-        Animator animator = dmd.mMonsterSprite.GetComponent<Animator>();
+        Animator animator = monsterDirection.mMonsterSprite.GetComponent<Animator>();
 
         // Movement and animation speed are set together so the walk cycle matches the distance
         // covered.
-        mvm.mSpeed = 1.8f;
+        monsterNav.mSpeed = 1.8f;
         animator.speed = 1.8f;
 
-        mvm.mFindPathOffset = 4;
+        monsterNav.mFindPathOffset = 4;
     }
 
 }

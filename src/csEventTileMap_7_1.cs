@@ -76,25 +76,25 @@ public class csEventTileMap_7_1 : MonoBehaviour {
         mInfoController.SetStringData("Event_7_MonsterDangerMode", "YY");
         // mMonster must already exist; this relies on a spawn path having run before the timer
         // ends.
-        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
+        csMonsterNav monsterNav = mMonster.GetComponent<csMonsterNav>();
 
-        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
+        csMonsterDirection monsterDirection = mMonster.GetComponent<csMonsterDirection>();
 
 
         string real_monnster_mode = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-        Animator animator = dmd.mMonsterSprite.GetComponent<Animator>();
+        Animator animator = monsterDirection.mMonsterSprite.GetComponent<Animator>();
         if(real_monnster_mode=="Y")
         {
-            mvm.mSpeed = 0.1f;
+            monsterNav.mSpeed = 0.1f;
             animator.speed = 0.1f;
-            mvm.mFindPathOffset = 3;
+            monsterNav.mFindPathOffset = 3;
         }
         else if(real_monnster_mode == "YY")
         {
 
-            mvm.mSpeed = 3;
+            monsterNav.mSpeed = 3;
             animator.speed = 3;
-            mvm.mFindPathOffset = 6;
+            monsterNav.mFindPathOffset = 6;
         }
 
         
@@ -137,40 +137,40 @@ public class csEventTileMap_7_1 : MonoBehaviour {
         //몬스터를 생성한다.
 
         GameObject root = GameObject.Find("PlayGameController");
-        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
-        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
-        GameObject playerObject = csPlayGameController.mPlayerObject;
+        csPlayGameController playController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = playController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = playController.mPlayerObject;
 
 
         //몬스터를 생성한다.
         mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
 
-        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+        mMonster.transform.parent = playController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
 
         //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
-        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
-        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+        csMonsterNav monsterNav = mMonster.GetComponent<csMonsterNav>();
+        monsterNav.mTileController = this.gameObject.GetComponent<csTileController>();
 
         // The first spawn uses fixed tile (4, 4); respawns on later loads use the heroine's start
         // tile.
         GameObject startTile = tileController.GetGameObjectIndex(4, 4);
-        mvm.mStartPosition = startTile;
+        monsterNav.mStartPosition = startTile;
 
-        mMonster.transform.position = mvm.mStartPosition.transform.position;
+        mMonster.transform.position = monsterNav.mStartPosition.transform.position;
 
         //채섞을 몬스터에 넘겨 준다.
-        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
-        dmd.mPlayerObject = playerObject;
+        csMonsterDirection monsterDirection = mMonster.GetComponent<csMonsterDirection>();
+        monsterDirection.mPlayerObject = playerObject;
 
 
-        Animator animator = dmd.mMonsterSprite.GetComponent<Animator>();
+        Animator animator = monsterDirection.mMonsterSprite.GetComponent<Animator>();
         
         // 0.1 makes the monster very slow for the countdown, so the player has time to move before
         // it speeds up.
-        mvm.mSpeed = 0.1f;
+        monsterNav.mSpeed = 0.1f;
         animator.speed = 0.1f;
 
-        mvm.mFindPathOffset = 3;
+        monsterNav.mFindPathOffset = 3;
 
         //타이머를 세팅한다.
         mPlayController.ShowTimerUI(30, this.gameObject);
@@ -190,51 +190,51 @@ public class csEventTileMap_7_1 : MonoBehaviour {
         //몬스터를 생성한다.
 
         GameObject root = GameObject.Find("PlayGameController");
-        csPlayGameController csPlayGameController = root.GetComponent<csPlayGameController>();
-        csTileController tileController = csPlayGameController.mMapContainer.GetComponent<csTileController>();
-        GameObject playerObject = csPlayGameController.mPlayerObject;
+        csPlayGameController playController = root.GetComponent<csPlayGameController>();
+        csTileController tileController = playController.mMapContainer.GetComponent<csTileController>();
+        GameObject playerObject = playController.mPlayerObject;
 
 
         //몬스터를 생성한다.
         mMonster = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("MonsterGakgiBase");
 
-        mMonster.transform.parent = csPlayGameController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
+        mMonster.transform.parent = playController.mMapContainer.transform; //몬스터를 맵의 자식으로 넣어준다.
 
-        csCharacterController charStartTileObj = playerObject.GetComponent<csCharacterController>();
+        csCharacterController charController = playerObject.GetComponent<csCharacterController>();
 
         //실시간으로 빠르게 몬스터를 움직일 수 있도록 설정한다.
-        csMonsterNav mvm = mMonster.GetComponent<csMonsterNav>();
-        mvm.mTileController = this.gameObject.GetComponent<csTileController>();
+        csMonsterNav monsterNav = mMonster.GetComponent<csMonsterNav>();
+        monsterNav.mTileController = this.gameObject.GetComponent<csTileController>();
 
 
 
-        GameObject startTile = charStartTileObj.mPlayerStartTile;
-        mvm.mStartPosition = startTile;
+        GameObject startTile = charController.mPlayerStartTile;
+        monsterNav.mStartPosition = startTile;
 
-        mMonster.transform.position = mvm.mStartPosition.transform.position;
+        mMonster.transform.position = monsterNav.mStartPosition.transform.position;
 
         //채섞을 몬스터에 넘겨 준다.
-        csMonsterDirection dmd = mMonster.GetComponent<csMonsterDirection>();
-        dmd.mPlayerObject = playerObject;
+        csMonsterDirection monsterDirection = mMonster.GetComponent<csMonsterDirection>();
+        monsterDirection.mPlayerObject = playerObject;
 
 
 
         // Speed follows the saved flag, so a reload after the timer ran out keeps the fast
         // monster.
         string real_monnster_mode = mInfoController.GetStringData("Event_7_MonsterDangerMode");
-        Animator animator = dmd.mMonsterSprite.GetComponent<Animator>();
+        Animator animator = monsterDirection.mMonsterSprite.GetComponent<Animator>();
         if (real_monnster_mode == "Y")
         {
-            mvm.mSpeed = 0.1f;
+            monsterNav.mSpeed = 0.1f;
             animator.speed = 0.1f;
-            mvm.mFindPathOffset = 3;
+            monsterNav.mFindPathOffset = 3;
         }
         else if (real_monnster_mode == "YY")
         {
 
-            mvm.mSpeed = 3;
+            monsterNav.mSpeed = 3;
             animator.speed = 3;
-            mvm.mFindPathOffset = 6;
+            monsterNav.mFindPathOffset = 6;
         }
     }
 } //class
