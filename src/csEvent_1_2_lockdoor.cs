@@ -21,7 +21,7 @@ public class csEvent_1_2_lockdoor : MonoBehaviour {
 	/// </summary>
 	public void RefreshEventState()
 	{
-		base.gameObject.SendMessage( "RefreshEventTileState" );
+		gameObject.SendMessage( "RefreshEventTileState" );
 	}
 
 	public void ItemUseForTileObject( string _key )

@@ -17,7 +17,7 @@ public class csEvent_1_4_door : MonoBehaviour {
 	
 	public void RefreshEventState()
 	{
-		base.gameObject.SendMessage( "RefreshEventTileState" );
+		gameObject.SendMessage( "RefreshEventTileState" );
 	}
 	
 	public void ItemUseForTileObject( string _key )

@@ -48,7 +48,7 @@ public class csEvent_5_9_ring : MonoBehaviour
 		}
 		else
 		{
-			// This close arrives after the pickup message at line 609, when the ring is no longer
+			// This close arrives after the pickup message, when the ring is no longer
 			// takeable. That path spawns the monster.
 			mTileController.CreateMonster();
 		}
