@@ -16,8 +16,8 @@ public class csEventTileMap_1_1 : MonoBehaviour
         
         mPlayerObject = playGameController.mPlayerObject;
         
-        Animator animator1 = mWardrobeObject.GetComponent<Animator>();
-        animator1.SetTrigger("close");
+        Animator animator = mWardrobeObject.GetComponent<Animator>();
+        animator.SetTrigger("close");
         
         csBGMManager.GetInstance().PlayBGM("BGM_floor_1");
     }

@@ -187,7 +187,7 @@ public class csEventTileMap_2_8 : MonoBehaviour
 
 		mMonster.transform.parent  = playController.mMapContainer.transform;
 
-		csCharacterController pCua = playerObject.GetComponent<csCharacterController>();
+		csCharacterController charController = playerObject.GetComponent<csCharacterController>();
 
 		csMonsterNav mMonsterMove = mMonster.GetComponent<csMonsterNav>();
 		mMonsterMove.mTileController = this.gameObject.GetComponent<csTileController>();
@@ -225,8 +225,8 @@ public class csEventTileMap_2_8 : MonoBehaviour
 		mMonsterMove.mSpeed = mMonsterMove.mSpeed * fSpeedOffset;
 		
 		csMonsterDirection pCmd = mMonster.GetComponent<csMonsterDirection>();
-		Animator mCua = pCmd.mMonsterSprite.GetComponent<Animator>();
-		mCua.speed = fSpeedOffset * mCua.speed;
+		Animator animator = pCmd.mMonsterSprite.GetComponent<Animator>();
+		animator.speed = fSpeedOffset * animator.speed;
 		Debug.Log("SetRabbitSpeed :" + _speedoffset);
 	}
 

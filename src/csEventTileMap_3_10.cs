@@ -28,8 +28,8 @@ public class csEventTileMap_3_10 : MonoBehaviour
 	
 	public void CheckStateRefresh()
 	{
-		string isNowCooking = mInfoController.GetStringData("Event_3_10_DangerState");
-		if(isNowCooking == "Y")
+		string dangerState = mInfoController.GetStringData("Event_3_10_DangerState");
+		if(dangerState == "Y")
 		{
 			Invoke("CreatePlantsMonster", 1.5f);
 			// "NN" replaces "Y" so re-entering does not spawn the monster again; 1.5 s delay
@@ -56,7 +56,7 @@ public class csEventTileMap_3_10 : MonoBehaviour
 		
 		mMonster.transform.parent  = playController.mMapContainer.transform;
 		
-		csCharacterController pCua = playerObject.GetComponent<csCharacterController>();
+		csCharacterController charController = playerObject.GetComponent<csCharacterController>();
 		
 		csMonsterNav mMonsterMove = mMonster.GetComponent<csMonsterNav>();
 		mMonsterMove.mTileController = this.gameObject.GetComponent<csTileController>();

@@ -155,8 +155,8 @@ public class csEventTileMap_5_11 : MonoBehaviour
 
         // This monster takes its player target from csMonster, unlike the other rooms which use
         // csMonsterDirection.
-        csMonster monsterDirection = mMonster.GetComponent<csMonster>();
-        monsterDirection.mPlayerObject = thePlayer;
+        csMonster monsterInfo = mMonster.GetComponent<csMonster>();
+        monsterInfo.mPlayerObject = thePlayer;
     }
     
     /// <summary>

@@ -69,8 +69,8 @@ public class csEventTileMap_5_12 : MonoBehaviour
         if ( _message == "CreateMonster")
         {
             
-            string eventCreateMsg = mInfoController.GetStringData("Event_5_12_MonsterCreated");
-            if ( eventCreateMsg == string.Empty )
+            string monsterCreated = mInfoController.GetStringData("Event_5_12_MonsterCreated");
+            if ( monsterCreated == string.Empty )
             {
                 string isMonster_Wait = mInfoController.GetStringData("Event_5_12_isMonster_Wait");
             

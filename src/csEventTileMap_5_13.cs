@@ -32,8 +32,8 @@ public class csEventTileMap_5_13 : MonoBehaviour
         string mode = mInfoController.GetStringData("Event_5_13_AnimationMode");
         if ( mode == "Y" )
         {
-            csCharacterController thecController = mPlayController.mPlayerObject.GetComponent<csCharacterController>();
-            Animator animator = thecController.mPlayerSpriteObject.GetComponent<Animator>();
+            csCharacterController characterController = mPlayController.mPlayerObject.GetComponent<csCharacterController>();
+            Animator animator = characterController.mPlayerSpriteObject.GetComponent<Animator>();
             // In cutscene mode the player sprite plays the rose animation and the devil is shown;
             // otherwise the devil stays hidden.
             animator.SetTrigger("use_rose");

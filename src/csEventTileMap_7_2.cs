@@ -39,9 +39,9 @@ public class csEventTilemap_7_2 : MonoBehaviour {
 
 	public void ReceiveEventMessage(string _message)
 	{
-		string tMessMode = mInfoController.GetStringData("Event_7_MonsterDangerMode");
+		string tDangerMode = mInfoController.GetStringData("Event_7_MonsterDangerMode");
 		// Tile events do nothing until the chase flag has been set to any value, including "N".
-		if(tMessMode == string.Empty)
+		if(tDangerMode == string.Empty)
 			return;
 
 		if(_message == "FIRSTMOVE")

@@ -146,8 +146,8 @@ public class csEventTileMap_8_1 : MonoBehaviour {
 
 	public void AnimationStart4()
 	{
-		csCharacterNav tCharacterController = mPlayController.mPlayerObject.GetComponent<csCharacterNav>();
-		tCharacterController.MoveAndShowDirection(new Vector2(1, 6), "LEFT", gameObject, "FIRSTMOVE");
+		csCharacterNav tCharacterNav = mPlayController.mPlayerObject.GetComponent<csCharacterNav>();
+		tCharacterNav.MoveAndShowDirection(new Vector2(1, 6), "LEFT", gameObject, "FIRSTMOVE");
 	}
 
 	public void AnimationStart5()

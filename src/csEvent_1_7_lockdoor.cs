@@ -34,10 +34,10 @@ public class csEvent_1_7_lockdoor : MonoBehaviour {
 		GameObject gameControllerObject = GameObject.Find ("PlayGameController");
 		csGameInfoController infoController = gameControllerObject.GetComponent<csGameInfoController> ();
 
-		string isCandleEvent = infoController.GetStringData ( mEventKey );
+		string breakState = infoController.GetStringData ( mEventKey );
 
 		// Cutting happens once; the cutter is consumed only while the key is still empty.
-		if (isCandleEvent == string.Empty) {
+		if (breakState == string.Empty) {
 
 			AudioController.Play( "sound_1_43_cutting" );
 			AudioController.Play( "sound_0_17_door_lock_open" ,100f , 1.2f );

@@ -22,13 +22,12 @@ public class csEvent_2_1_doll : MonoBehaviour {
 	public void DollStateRefresh()
 	{
 		csGameInfoController infoController = mPlayGameController.GetComponent<csGameInfoController>();		
-		// The name says candle, but this is the doll-piece enable state.
-		bool candleActive = infoController.ItemEnableGetState( "item_2_1_doll_piece" );
+		bool dollActive = infoController.ItemEnableGetState( "item_2_1_doll_piece" );
 
-		mDollObject.SetActive (candleActive);
+		mDollObject.SetActive (dollActive);
 
 		csTileInfo tileInfo = gameObject.GetComponent<csTileInfo> ();
-		tileInfo.mEnableMove = !candleActive;
+		tileInfo.mEnableMove = !dollActive;
 	}
 
 	// Update is called once per frame

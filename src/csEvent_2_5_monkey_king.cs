@@ -25,9 +25,9 @@ public class csEvent_2_5_monkey_king: MonoBehaviour {
 		
 		if (killMonkey != string.Empty) {
 			
-			bool enterkey = mInfoController.ItemEnableGetState( "item_2_5_piano_key" );
+			bool hasKey = mInfoController.ItemEnableGetState( "item_2_5_piano_key" );
 			
-			if (enterkey) {
+			if (hasKey) {
 				List<string> messageList = new List<string> ();
 				messageList.Add (LO.String ("event_script_2_5_type_1"));
 				// The tag routes the popup's close to MessagePopupCloseTag, which grants the key.

@@ -24,8 +24,8 @@ public class csEvent_5_11_memo : MonoBehaviour
 	{
 		AudioController.Play("sound_4_88_drawer");
 
-		bool hasCuter = mInfoController.ItemEnableGetState("item_5_11_plastic_bag");
-		if (hasCuter == true)
+		bool hasBag = mInfoController.ItemEnableGetState("item_5_11_plastic_bag");
+		if (hasBag == true)
 		{
 			// Only this branch passes a receiver, so only it leads to the pickup offer on close.
 			mPlayController.ShowMessagePopup(LO.String("event_script_5_11_type_5"), gameObject);
@@ -43,8 +43,8 @@ public class csEvent_5_11_memo : MonoBehaviour
 	public void MessagePopupClose()
 	{
 		// Checks again on close before offering the bag.
-		bool hasCuter = mInfoController.ItemEnableGetState("item_5_11_plastic_bag");
-		if (hasCuter == true)
+		bool hasBag = mInfoController.ItemEnableGetState("item_5_11_plastic_bag");
+		if (hasBag == true)
 		{
 			List<string> resultList = new List<string> ();
 			resultList.Add(LO.String("event_object_item_get"));

@@ -22,9 +22,9 @@ public class csEvent_6_1_clock : MonoBehaviour
 
 	public void StartCustomEvent( string _option )
 	{
-		string _done = mInfoController.GetStringData( "Event_Floor_6_DangerMode" );
+		string _dangerMode = mInfoController.GetStringData( "Event_Floor_6_DangerMode" );
 		// Any value other than "Y", including unset, allows saving.
-		if( _done != "Y" )
+		if( _dangerMode != "Y" )
 		{
 			mSaveController.ShowSaveDataList( "SAVE" );
 		}

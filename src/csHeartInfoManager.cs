@@ -110,11 +110,11 @@ public class csHeartInfoManager : MonoBehaviour
             string timerString = csPlayerSecure.GetInstance().GetString("CurrentTimerFromServer");    
             if(!timerString.Equals(string.Empty))
             {
-                double dTimerString = double.Parse(timerString);
+                double dTimer = double.Parse(timerString);
                 // Moves the saved server time forward by one refill period, so the next server
                 // refresh does not credit the same heart twice.
-                dTimerString = dTimerString + mCoolDelayHP;
-                csPlayerSecure.GetInstance().SetString("CurrentTimerFromServer", dTimerString.ToString());
+                dTimer = dTimer + mCoolDelayHP;
+                csPlayerSecure.GetInstance().SetString("CurrentTimerFromServer", dTimer.ToString());
             }
             
             if(currentHP < mMaxCount)

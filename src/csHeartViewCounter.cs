@@ -49,9 +49,9 @@ public class csHeartViewCounter : MonoBehaviour {
 		{
 			mTimerLabel.gameObject.SetActive(true);
 			
-			string serverTime = csHeartInfoManager.GetInstance().GetChargeCount();			
+			string chargeCount = csHeartInfoManager.GetInstance().GetChargeCount();			
 			
-			mTimerLabel.text = CreateCurrentSaveTimeString(serverTime);
+			mTimerLabel.text = CreateCurrentSaveTimeString(chargeCount);
 		}
 	}
 	

@@ -22,8 +22,8 @@ public class csMoveableObject : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameObject tileController = GameObject.Find("PlayGameController");
-        mMapLinkedController = tileController.GetComponent<csMapLinkedController>();
+        GameObject playObject = GameObject.Find("PlayGameController");
+        mMapLinkedController = playObject.GetComponent<csMapLinkedController>();
     }
 
     // Update is called once per frame

@@ -122,8 +122,8 @@ public class csSpeedBaseController : MonoBehaviour {
 		
 		// Number of lit gauges is level minus 14; for example level 17 lights 3. A level above 20
 		// would index past the six gauges.
-		int flag = int.Parse(speedLevel) - 14;
-		for(int ii = 0 ; ii < flag ; ii++)
+		int litCount = int.Parse(speedLevel) - 14;
+		for(int ii = 0 ; ii < litCount ; ii++)
 		{
 			GameObject guageObject = mGuageContainer[ii];
 			guageObject.SetActive(true);
@@ -135,12 +135,12 @@ public class csSpeedBaseController : MonoBehaviour {
 	public void RefreshCharacter()
 	{
 		// Skipped when no play scene is loaded, as in the shop outside a game.
-		GameObject playerController = GameObject.Find("PlayGameController");
-		if(null != playerController)
+		GameObject playGameObject = GameObject.Find("PlayGameController");
+		if(null != playGameObject)
 		{
-			csPlayGameController csController = playerController.GetComponent<csPlayGameController>();
-			csCharacterController csController2 = csController.mPlayerObject.GetComponent<csCharacterController>();
-			csController2.PlayerSpeedRefresh();
+			csPlayGameController csController = playGameObject.GetComponent<csPlayGameController>();
+			csCharacterController charController = csController.mPlayerObject.GetComponent<csCharacterController>();
+			charController.PlayerSpeedRefresh();
 		}		
 	}
 	
